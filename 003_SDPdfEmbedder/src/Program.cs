@@ -43,7 +43,7 @@ namespace SDPdfEmbedder
                             // means extract mode.
                             if (clsSettings.EmbeddFiles.Count > 0)
                             {
-                                PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, clsSettings.EmbeddFiles, ExHandler.enuExHandling.ThrowException);
+                                PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, clsSettings.EmbeddFiles, ExHandler.enuExHandling.ExThrow);
                                 if (Settings.ShowOutputDirectory)
                                 {
                                     // Opens the modified PDF with its associated program, not the
@@ -53,7 +53,7 @@ namespace SDPdfEmbedder
                             }
                             else
                             {
-                                Dictionary<string, byte[]> dctEmbeddedFiles = PDFHelper.GetEmbeddedFiles(Settings.PdfFilePath, ExHandler.enuExHandling.ShowMessageAndThrow);
+                                Dictionary<string, byte[]> dctEmbeddedFiles = PDFHelper.GetEmbeddedFiles(Settings.PdfFilePath, ExHandler.enuExHandling.ExThrow);
                                 if (dctEmbeddedFiles.Count == 0)
                                 {
                                     // No embedded files leaves blnShowForm true, so the main

@@ -10,10 +10,8 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 
 using ZallaFen;
-using ZallaFen.Config;
-using ZallaFen.RoutinesDX;
 using SDPdfHelper;
-using ZallaFen.ExHandler;
+using static ZallaFen.ExHandler;
 using System.Threading;
 
 namespace SDPdfEmbedder
@@ -56,7 +54,7 @@ namespace SDPdfEmbedder
             lstFiles.Items.Clear();
             try
             {
-                Dictionary<string, byte[]> dicFiles = PDFHelper.GetEmbeddedFiles(Settings.PdfFilePath, enuExHandling.ErrorAndThrowID);
+                Dictionary<string, byte[]> dicFiles = PDFHelper.GetEmbeddedFiles(Settings.PdfFilePath, enuExHandling.ExThrow);
                 foreach (KeyValuePair<string, byte[]> kvp in dicFiles)
                 {
                     lstFiles.Items.Add(new ListBoxItem() { Filename = kvp.Key, Content = kvp.Value });
@@ -130,7 +128,7 @@ namespace SDPdfEmbedder
                                 lstFiles.Add(OFD.FileNames[ii]);
                             }
 
-                            if (PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, lstFiles, enuExHandling.ErrorAndThrow))
+                            if (PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, lstFiles, enuExHandling.ExThrow))
                             {
                                 FillList();
                             }
@@ -164,7 +162,7 @@ namespace SDPdfEmbedder
                         MessageBoxIcon.Question,
                         MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
-                        if (PDFHelper.RemoveEmbeddedFiles(Settings.PdfFilePath, enuExHandling.ErrorAndThrow))
+                        if (PDFHelper.RemoveEmbeddedFiles(Settings.PdfFilePath, enuExHandling.ExThrow))
                         {
                             FillList();
                         }
@@ -219,7 +217,7 @@ namespace SDPdfEmbedder
                                 dicData.Add(Routines.FileName(OFD.FileNames[ii], true), new FileStream(OFD.FileNames[ii], FileMode.Open));
                             }
 
-                            if (PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, dicData, enuExHandling.ErrorAndThrow))
+                            if (PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, dicData, enuExHandling.ExThrow))
                             {
                                 FillList();
                             }
@@ -265,11 +263,11 @@ namespace SDPdfEmbedder
                     // attachments are removed instead.
                     if (dicData.Count == 0)
                     {
-                        PDFHelper.RemoveEmbeddedFiles(Settings.PdfFilePath, enuExHandling.ErrorAndThrow);
+                        PDFHelper.RemoveEmbeddedFiles(Settings.PdfFilePath, enuExHandling.ExThrow);
                     }
                     else
                     {
-                        PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, dicData, enuExHandling.ErrorAndThrow);
+                        PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, dicData, enuExHandling.ExThrow);
                     }
 
                     // Reloads from the PDF so the list shows what was actually stored, not what

@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using System.Security.Cryptography;
 
-using DevExpress.Utils;
-using DevExpress.Data;
 
 
-using MySql.Data.MySqlClient;
 using System.Drawing;
 
 namespace GalveRen

@@ -5,7 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Globalization;
 using DevExpress.Utils;
-using SDGlobalSettings;
 using MySql.Data.Types;
 
 namespace ZallaFen
@@ -452,7 +451,7 @@ namespace ZallaFen
             try {
                 if (IsDate(vVal)) {
                     DateTime dVal = Convert.ToDateTime(vVal);
-                    MySqlDateTime mDate = new MySqlDateTime(dVal.Year, dVal.Month, dVal.Day, dVal.Hour, dVal.Minute, dVal.Second);
+                    MySqlDateTime mDate = new MySqlDateTime(dVal.Year, dVal.Month, dVal.Day, dVal.Hour, dVal.Minute, dVal.Second, 0);
                     return mDate;
                 } else {
                     return DBNull.Value;
@@ -890,7 +889,7 @@ namespace ZallaFen
         }
 
         public static enuSDTypeCodes CSystem2SDType(FormatType iType) {
-            switch (iType.ToString()) {
+            switch (iType.ToString().ToUpper()) {
                 case "NONE":
                     return enuSDTypeCodes.TypeBoolean;
                 case "DATETIME":

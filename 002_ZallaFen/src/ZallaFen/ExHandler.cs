@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Resources;
 using System.Reflection;
-using SDSkins;
 
 namespace ZallaFen
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
-using DevExpress.XtraEditors;
-using SDSkins;
 
 namespace ZallaFen
 {

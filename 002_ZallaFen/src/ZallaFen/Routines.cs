@@ -8,9 +8,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.Utils;
 
 namespace ZallaFen
 {

@@ -15,10 +15,7 @@ using ZallaFen;
 
 using System.Security.Cryptography;
 
-using DevExpress.Data;
-using MySql.Data.MySqlClient;
 
-using IxsaTor;
 
 namespace ZallaFen
 {

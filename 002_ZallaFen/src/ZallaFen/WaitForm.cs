@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.UserSkins;
-using DevExpress.Skins.Info;
 
 namespace ZallaFen
 {

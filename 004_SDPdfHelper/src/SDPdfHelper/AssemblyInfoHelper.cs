@@ -38,15 +38,14 @@ namespace SDPdfHelper
          {
             switch (handling)
             {
-               case ExHandler.enuExHandling.HandledOnly:
+               case ExHandler.enuExHandling.ExInternal:
                   break;
-               case ExHandler.enuExHandling.Exception:
+               case ExHandler.enuExHandling.ExThrow:
                   throw new Exception(ex.Message);
-               case ExHandler.enuExHandling.Display:
-               case ExHandler.enuExHandling.DisplayOnly:
+               case ExHandler.enuExHandling.ExShow:
                   ZallaFen.ExHandlerFunctions.ShowException(ex, title, mbAdvancedMessages);
                   break;
-               case ExHandler.enuExHandling.Nothing:
+               case ExHandler.enuExHandling.ExIgnore:
                   ex = null;
                   break;
             }

@@ -57,7 +57,7 @@ namespace SDPdfHelper
             // The form is closed here before the error dialog so it does not cover the message;
             // the second close below runs on both paths.
             WaitForm.CloseForm();
-            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.Display, GetCaption(), true);
+            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExShow, GetCaption(), true);
          }
          WaitForm.CloseForm();
          return bResult;
@@ -93,7 +93,7 @@ namespace SDPdfHelper
          catch (Exception ex)
          {
             WaitForm.CloseForm();
-            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.Display, GetCaption(), true);
+            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExShow, GetCaption(), true);
          }
          WaitForm.CloseForm();
          return bResult;
@@ -127,7 +127,7 @@ namespace SDPdfHelper
             // With Exception handling, HandleException rethrows only the message, so the caller's
             // catch reports it and the false return below is reached only when no exception comes
             // back.
-            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.Exception, GetCaption(), true);
+            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExThrow, GetCaption(), true);
          }
          return bResult;
       }
@@ -152,7 +152,9 @@ namespace SDPdfHelper
                // Pages are added one by one, so index i is always the page just created for
                // images[i].
                PdfSharp.Drawing.XGraphics graph = PdfSharp.Drawing.XGraphics.FromPdfPage(doc.Pages[i]);
-               var image = PdfSharp.Drawing.XImage.FromGdiPlusImage(images[i]);
+               MemoryStream msImage = new MemoryStream();
+               images[i].Save(msImage, ImageFormat.Png);
+               var image = PdfSharp.Drawing.XImage.FromStream(msImage);
                if (!bFullPageSize)
                {
                   // Drawn at its own size from the top left corner; a picture larger than the page
@@ -488,7 +490,7 @@ namespace SDPdfHelper
          catch (Exception ex)
          {
             // DisplayOnly shows the error without throwing, so the caller gets null and goes on.
-            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.DisplayOnly, GetCaption(), true);
+            AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExShow, GetCaption(), true);
          }
          return sResult;
       }
