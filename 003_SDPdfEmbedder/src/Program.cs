@@ -3,7 +3,6 @@ using SDPdfHelper;
 using ZallaFen;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
@@ -48,7 +47,7 @@ namespace SDPdfEmbedder
                                 {
                                     // Opens the modified PDF with its associated program, not the
                                     // folder.
-                                    Process.Start(Settings.PdfFilePath);
+                                    Routines.OpenWithShell(Settings.PdfFilePath);
                                 }
                             }
                             else
@@ -82,6 +81,9 @@ namespace SDPdfEmbedder
                                         // The full path of the folder is the reference for the
                                         // containment check; each target is made full the same way
                                         // so both sides compare in one form.
+                                        // Mono leaves the backslash of a relative folder in the
+                                        // full path, so the folder is made full first.
+                                        Settings.OutputDirectory = Path.GetFullPath(Settings.OutputDirectory);
                                         string strOutputDir = Path.GetFullPath(Routines.AddSlashToPath(Settings.OutputDirectory));
                                         foreach (KeyValuePair<string, byte[]> kvEmbeddedFile in dctEmbeddedFiles)
                                         {
@@ -98,7 +100,7 @@ namespace SDPdfEmbedder
                                         }
                                         if (Settings.ShowOutputDirectory)
                                         {
-                                            Process.Start(Settings.OutputDirectory);
+                                            Routines.OpenWithShell(Settings.OutputDirectory);
                                         }
                                     }
                                 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using System.Diagnostics;
 
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
@@ -94,7 +93,7 @@ namespace SDPdfEmbedder
                             // chosen folder; a file of the same name there is overwritten.
                             File.WriteAllBytes(Routines.AddSlashToPath(Settings.OutputDirectory) + Path.GetFileName(item.Filename), item.Content);
                         }
-                        Process.Start(Settings.OutputDirectory);
+                        Routines.OpenWithShell(Settings.OutputDirectory);
                     }
                 }
             }
@@ -350,7 +349,7 @@ namespace SDPdfEmbedder
             {
                 if (!string.IsNullOrEmpty(txtPath.Text) && System.IO.File.Exists(txtPath.Text))
                 {
-                    Process.Start(txtPath.Text);
+                    Routines.OpenWithShell(txtPath.Text);
                 }
             }
             catch (Exception ex)
@@ -421,7 +420,7 @@ namespace SDPdfEmbedder
                         File.Delete(strFilename);
                     }
                     File.WriteAllBytes(strFilename, item.Content);
-                    Process.Start(strFilename);
+                    Routines.OpenWithShell(strFilename);
                 }
             }
             catch (Exception ex)

@@ -766,6 +766,22 @@ namespace ZallaFen
             }
         }
 
+        /// <summary>
+        /// Öffnet Datei oder Verzeichnis mit dem zugeordneten Programm. Mono reicht Dokumente und
+        /// Verzeichnisse nicht an xdg-open weiter, daher wird es dort selbst aufgerufen.
+        /// </summary>
+        public static void OpenWithShell(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(path);
+            }
+        }
+
         public static bool FileDelete(string path)
         {
             try
