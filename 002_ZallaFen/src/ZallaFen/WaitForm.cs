@@ -45,14 +45,14 @@ namespace ZallaFen
         private string msSql = "";
 
         /// <summary>
-        /// Used only by ShowForm. The timer starts at once and, every tick, applies the pending
+        /// Used only by ShowForm. The timer starts when the window loads (a timer started before
+        /// the thread has a window is never run under Mono) and, every tick, applies the pending
         /// values set by the static setters.
         /// </summary>
         private WaitForm()
         {
             InitializeComponent();
             UpdateTimer.Interval = TIMER_INTERVAL;
-            UpdateTimer.Start();
         }
 
         private float StatusTextFontHeight
@@ -96,6 +96,7 @@ namespace ZallaFen
 
         private void frmWait_Load(object sender, EventArgs e)
         {
+            UpdateTimer.Start();
             InitValues();
         }
 
@@ -270,9 +271,9 @@ namespace ZallaFen
         }
 
         /// <summary>
-        /// Only raises a flag. The window closes itself on its next tick on its own thread.
-        /// Clearing the statics at once allows a new window to be started while the old one is
-        /// still closing.
+        /// Raises a flag; the window closes itself on its next tick on its own thread. The caller
+        /// waits until that thread has ended, so a new window never starts while the old one is
+        /// still closing (two window threads at once can hang the window system under Mono).
         /// </summary>
         public static void CloseForm()
         {
@@ -282,6 +283,7 @@ namespace ZallaFen
             ms_frmWait.mbCloseForm = true;
             try
             {
+                ms_oThread.Join();
                 ms_oThread = null;
                 ms_frmWait = null;
             }
@@ -346,14 +348,14 @@ namespace ZallaFen
         /// <summary>
         /// Closing must happen here, on the form's own thread, because CloseForm runs on the
         /// caller's thread. TopMost is cleared first so the window drops out of the top-most
-        /// z-order before it closes.
+        /// z-order before it closes. The timer keeps running, because a Close that comes while the
+        /// window is still loading is lost; the next tick closes it then.
         /// </summary>
         private void UpdateTimer_Tick(object sender, EventArgs e)
         {
             if (mbCloseForm)
             {
                 TopMost = false;
-                StopTimer();
                 Close();
             }
             else
