@@ -768,13 +768,14 @@ namespace ZallaFen
 
         /// <summary>
         /// Öffnet Datei oder Verzeichnis mit dem zugeordneten Programm. Mono reicht Dokumente und
-        /// Verzeichnisse nicht an xdg-open weiter, daher wird es dort selbst aufgerufen.
+        /// Verzeichnisse nicht an xdg-open weiter, daher wird es dort selbst aufgerufen, mit "/"
+        /// als Trennzeichen.
         /// </summary>
         public static void OpenWithShell(string path)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
-                System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
+                System.Diagnostics.Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
             }
             else
             {

@@ -283,7 +283,10 @@ namespace ZallaFen
             ms_frmWait.mbCloseForm = true;
             try
             {
-                ms_oThread.Join();
+                // Should no tick come (Mono may run no timer on that thread), the window is woken
+                // to close.
+                while (!ms_oThread.Join(TIMER_INTERVAL * 4) && ms_frmWait.IsHandleCreated)
+                    ms_frmWait.BeginInvoke(new MethodInvoker(ms_frmWait.Close));
                 ms_oThread = null;
                 ms_frmWait = null;
             }
