@@ -92,6 +92,8 @@ namespace SDPdfHelper
          }
          catch (Exception ex)
          {
+            // A failing file throws out of the loop, so the result of the file before it is reset.
+            bResult = false;
             WaitForm.CloseForm();
             AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExShow, GetCaption(), true);
          }
