@@ -189,7 +189,7 @@ namespace Tests
         public string[] Opened()
         {
             string sLog = this["opened.log"];
-            for (int i = 0; i < 50 && !File.Exists(sLog); i++)
+            for (int i = 0; i < 50 && !(File.Exists(sLog) && File.ReadAllText(sLog).EndsWith("\n")); i++)
                 System.Threading.Thread.Sleep(100);
             return File.Exists(sLog) ? File.ReadAllLines(sLog) : new string[0];
         }

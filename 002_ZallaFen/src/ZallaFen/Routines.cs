@@ -605,14 +605,15 @@ namespace ZallaFen
             }
             float fMinus1 = DataHandler.NegateValue(rebat);
             float fMinus2 = DataHandler.NegateValue(rebat2);
-            // Reverses one percentage step: with fMinus1 = 10 a price of 90 gives 100 * 90 / 90 =
-            // 100. A second step, when present, is applied to that result in the same way.
-            sRueck = DataHandler.CDouble((100 * DataHandler.CDecimal(grossPrice) / (100 - DataHandler.CDecimal(fMinus1))));
+            // Reverses one percentage step: with a rebate of 10 (fMinus1 = -10) a price of 90 gives
+            // 100 * 90 / 90 = 100. A second step, when present, is applied to that result in the
+            // same way.
+            sRueck = DataHandler.CDouble((100 * DataHandler.CDecimal(grossPrice) / (100 + DataHandler.CDecimal(fMinus1))));
             if (fMinus2 == 0)
             {
                 return sRueck;
             }
-            return DataHandler.CDouble((100 * DataHandler.CDecimal(sRueck) / (100 - DataHandler.CDecimal(fMinus2))));
+            return DataHandler.CDouble((100 * DataHandler.CDecimal(sRueck) / (100 + DataHandler.CDecimal(fMinus2))));
         }
 
         /// <summary>

@@ -113,7 +113,7 @@ namespace ZallaFen
                 string filterPredicate = String.Join(" AND ", strWhere.ToArray());
 
                 for (int i = 0; i < aggregate_columns.Length; i++)
-                    sortedRow[aggregate_columns[i]] = sourcetable.Compute(aggregate_functions[i], filterPredicate);
+                    sortedRow[aggregate_columns[i]] = sourcetable.Compute(aggregate_functions[i] + "(" + aggregate_columns[i] + ")", filterPredicate);
             }
 
             return sortedTable;
