@@ -55,7 +55,16 @@ namespace Tests
             {
                 string sPdf = Pdfs.Make(ws["doc.pdf"], 1, "a.txt", "..\\evil.txt", "../evil2.txt");
                 string sOut = Directory.CreateDirectory(ws["out"]).FullName;
-                Main("File=" + sPdf, "OutputDir=" + sOut, "ShowOutputDir=true");
+                string sCurrent = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = ws.Dir;
+                try
+                {
+                    Main("File=" + sPdf, "OutputDir=out", "ShowOutputDir=true");
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = sCurrent;
+                }
                 Assert.Equal("Inhalt a.txt", File.ReadAllText(Path.Combine(sOut, "a.txt")));
                 Assert.Single(Directory.GetFiles(sOut));
                 Assert.False(File.Exists(ws["evil.txt"]) || File.Exists(ws["evil2.txt"]));

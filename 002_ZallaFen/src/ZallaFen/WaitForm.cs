@@ -340,14 +340,6 @@ namespace ZallaFen
             return ms_frmWait;
         }
 
-        private void StopTimer()
-        {
-            if (UpdateTimer != null)
-            {
-                UpdateTimer.Stop();
-            }
-        }
-
         /// <summary>
         /// Closing must happen here, on the form's own thread, because CloseForm runs on the
         /// caller's thread. TopMost is cleared first so the window drops out of the top-most
