@@ -86,6 +86,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AnImageOfNoKnownPixelFormatIsReportedAndSkipped()
+        {
+            using (Workspace ws = new Workspace())
+            {
+                // 1 bit per pixel at an odd width: the rows are padded to whole bytes, which no pixel
+                // format fits.
+                Bitmap bmp = new Bitmap(201, 100, PixelFormat.Format1bppIndexed);
+                PDFHelper.GenerateFile(ws["rot.pdf"], new List<Image> { bmp }, ExHandler.enuExHandling.ExThrow);
+                string sSeen = null;
+                using (Ui ui = new Ui(Ui.Click("OK", s => sSeen = s)))
+                {
+                    Assert.Empty(PDFHelper.ExtractImages(ws["rot.pdf"], ExHandler.enuExHandling.ExThrow));
+                }
+                Assert.Contains("Unknown pixel format", sSeen);
+            }
+        }
+
+        [Fact]
         public void ExtractImagesReadsJpegImages()
         {
             using (Workspace ws = new Workspace())

@@ -568,8 +568,9 @@ namespace SDPdfHelper
 
          int bitsPerComponent = 0;
          // Bits per pixel are guessed from the data size: for 100x50 and 15000 bytes the loop
-         // stops at 24 (100*50*24/8 = 15000). If no value fits, it never ends.
-         while (((bytes.Length - (width * height * bitsPerComponent / 8)) != 0))
+         // stops at 24 (100*50*24/8 = 15000). If no value up to 64 fits, the switch below reports
+         // the format as unknown.
+         while (bitsPerComponent <= 64 && ((bytes.Length - (width * height * bitsPerComponent / 8)) != 0))
          {
             bitsPerComponent++;
          }
