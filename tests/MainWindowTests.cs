@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -227,7 +226,7 @@ namespace Tests
             using (Workspace ws = new Workspace())
             using (frmMain frm = Open(null))
             {
-                Ui.Call(frm, "frmMain_HelpRequested", frm, new HelpEventArgs(Point.Empty));
+                Ui.Call(frm, "ProcessCmdKey", new Message(), Keys.F1);
                 Assert.EndsWith("SDPdfEmbedder.chm::/PDFEmbedder.html", ws.Opened().Single());
                 string sChm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SDPdfEmbedder.chm");
                 Assert.Contains("PDFEmbedder.html", Encoding.ASCII.GetString(File.ReadAllBytes(sChm)));

@@ -114,9 +114,11 @@ namespace Tests
                 }
                 Assert.Equal("Frage||Löschen ?|||||Nein|Ja", sSeen);
             }
+            using (Form frmOwner = new Form())
             using (Ui ui = new Ui(Ui.Click("Wiederholen")))
             {
-                Assert.Equal(DialogResult.Retry, SDMessageBoxExtended.Show(null, null, "Fehler", "Titel", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
+                frmOwner.Show();
+                Assert.Equal(DialogResult.Retry, SDMessageBoxExtended.Show(frmOwner, null, "Fehler", "Titel", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
             }
         }
 

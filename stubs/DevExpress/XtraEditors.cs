@@ -50,6 +50,19 @@ namespace DevExpress.XtraEditors
         {
             get { return false; }
         }
+
+        /// <summary>
+        /// Windows turns F1 into a help request; Mono's X11 driver does not, so the form does.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.F1)
+            {
+                OnHelpRequested(new HelpEventArgs(MousePosition));
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
     }
 
     public static class XtraMessageBox
