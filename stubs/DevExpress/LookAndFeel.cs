@@ -15,7 +15,6 @@ namespace DevExpress.LookAndFeel
 
         public UserLookAndFeel(object owner)
         {
-            Owner = owner;
         }
 
         public static UserLookAndFeel Default
@@ -23,7 +22,6 @@ namespace DevExpress.LookAndFeel
             get { return ms_Default; }
         }
 
-        public object Owner { get; private set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
 

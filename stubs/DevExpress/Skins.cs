@@ -122,10 +122,7 @@ namespace DevExpress.Skins.XtraForm
     {
         public FormCaptionButton(FormCaptionButtonKind kind)
         {
-            Kind = kind;
         }
-
-        public FormCaptionButtonKind Kind { get; private set; }
     }
 
     public class FormCaptionButtonSkinPainter
