@@ -63,6 +63,15 @@ namespace DevExpress.XtraEditors
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }
+
+        /// <summary>
+        /// Windows keeps a form at least as tall as its frame; Mono lets the client area go
+        /// below zero, which X takes as a window over 65000 pixels tall.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, System.Math.Max(height, Height - ClientSize.Height), specified);
+        }
     }
 
     public static class XtraMessageBox
