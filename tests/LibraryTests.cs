@@ -60,12 +60,28 @@ namespace Tests
             using (Workspace ws = new Workspace())
             {
                 bool bProgress = false, bDone = false;
-                Thread tWatch = new Thread(() => { while (!bDone) try { bProgress |= Application.OpenForms.OfType<ProgressForm>().Any(f => f.Visible); } catch (InvalidOperationException) { } });
+                string sStatus = null;
+                Thread tWatch = new Thread(() =>
+                {
+                    while (!bDone && !bProgress)
+                        try
+                        {
+                            ProgressForm frm = Application.OpenForms.OfType<ProgressForm>().FirstOrDefault(f => f.Visible);
+                            if (frm != null)
+                            {
+                                // Every step's text, so the last one that was shown is known.
+                                frm.Controls.OfType<Label>().First().TextChanged += (s, e) => sStatus = ((Label)s).Text;
+                                bProgress = true;
+                            }
+                        }
+                        catch (InvalidOperationException) { }
+                });
                 tWatch.Start();
                 Routines.ExportToCSV(ws["daten.csv"], Rows(300));
                 bDone = true;
                 tWatch.Join();
                 Assert.True(bProgress);
+                Assert.Equal("Zeile 300 von 300", sStatus);
                 string[] lines = File.ReadAllLines(ws["daten.csv"], System.Text.Encoding.Default);
                 Assert.Equal(301, lines.Length);
                 Assert.Equal("EntryID;Name;Nr", lines[0]);
@@ -119,6 +135,9 @@ namespace Tests
             Assert.Equal(1, DataHandler.CVal(true, DataTypes.enuSDTypeCodes.TypeUInt64));
             Assert.Equal(DataTypes.enuSDTypeCodes.TypeDate, DataHandler.CSystem2SDType(FormatType.DateTime));
             Assert.Equal(DataTypes.enuSDTypeCodes.TypeDecimal, DataHandler.CSystem2SDType(FormatType.Numeric));
+            Assert.Equal(DataTypes.enuSDTypeCodes.TypeInt64, DataHandler.CSystem2SDType(typeof(long)));
+            Assert.True(DataHandler.IsNumericType(typeof(double)) && DataHandler.IsNumericType(typeof(long)));
+            Assert.Equal(new[] { true, false, false }, new[] { DataHandler.IsInteger("12"), DataHandler.IsInteger("abc"), DataHandler.IsLong("abc") });
             Assert.Equal(DataTypes.enuSDTypeCodes.TypeInt16, DataHandler.CInt2SDType(DataHandler.CSDType2Int(DataTypes.enuSDTypeCodes.TypeInt16)));
             Assert.Equal("'O''Brien'", DataHandler.CSqlVal("O'Brien", DataTypes.enuSDTypeCodes.TypeString));
             Assert.Equal(@"'C:\\Daten\\x'", DataHandler.CSqlVal(@"C:\Daten\x", DataTypes.enuSDTypeCodes.TypeString, DataHandler.SupportedDatabases.MySQL));
@@ -237,6 +256,7 @@ namespace Tests
             Assert.Equal("fett", StringUtilities.StripTags("<b>fett</b>"));
             Assert.Equal(new[] { "a", "b", "c" }, StringUtilities.ListFromCSV(StringUtilities.ToCSV(new[] { "a", "b", "c" }, false)));
             Assert.Equal(2, StringUtilities.CountChars("a;b;c", ';'));
+            Assert.Equal("ab", StringUtilities.RemovePartString("a<!--x-->b", "<!--", "-->"));
         }
 
         [Fact]
@@ -292,6 +312,7 @@ namespace Tests
             Assert.False(ObjectUtilities.IsNullOrEmpty(0));
             Assert.True(ObjectUtilities.IsEqual(1, 1));
             Assert.False(ObjectUtilities.IsEqual(1, 1L));
+            Assert.True(ObjectUtilities.IsEqual(5000000000L, 5000000000L));
             Assert.False(ObjectUtilities.IsEqual(null, null));
             Assert.True(ObjectUtilities.IsEqual(new ParamString("A=1"), new ParamString("A=1")));
         }

@@ -107,12 +107,14 @@ namespace Tests
         {
             foreach (SDMessageBoxExtended.AnimateStyle style in Enum.GetValues(typeof(SDMessageBoxExtended.AnimateStyle)))
             {
-                string sSeen = null;
-                using (Ui ui = new Ui(Ui.Click("Nein", s => sSeen = s)))
+                string sSeen = null, sDefault = null;
+                // Answered only once the box has its full height, with room for text and buttons.
+                using (Ui ui = new Ui(f => f.ClientSize.Height >= 100 && (sDefault = f.ActiveControl.Text) != null && Ui.Click("Nein", s => sSeen = s)(f)))
                 {
                     Assert.Equal(DialogResult.No, SDMessageBoxExtended.Show("Löschen ?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, style));
                 }
                 Assert.Equal("Frage||Löschen ?|||||Nein|Ja", sSeen);
+                Assert.Equal("Ja", sDefault);
             }
             using (Form frmOwner = new Form())
             using (Ui ui = new Ui(Ui.Click("Wiederholen")))
@@ -120,6 +122,14 @@ namespace Tests
                 frmOwner.Show();
                 Assert.Equal(DialogResult.Retry, SDMessageBoxExtended.Show(frmOwner, null, "Fehler", "Titel", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
             }
+            string sCaption = null, sFocused = null;
+            using (Ui ui = new Ui(f => { sCaption = f.Text; return Ui.Click("OK")(f); }, f => { sFocused = f.ActiveControl.Text; return Ui.Click("Nein")(f); }))
+            {
+                SDMessageBoxExtended.Show("Hallo");
+                SDMessageBoxExtended.Show("Wirklich?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            }
+            Assert.Equal("", sCaption);
+            Assert.Equal("Nein", sFocused);
         }
 
         [Fact]

@@ -795,7 +795,7 @@ namespace ZallaFen
         public static bool IsInteger(object vVal) {
             try {
                 string sVal = vVal.ToString().Replace("€", "");
-                int n = CInt(vVal);
+                int n = Convert.ToInt32(sVal);
                 return true;
             } catch {
                 return false;
@@ -805,7 +805,7 @@ namespace ZallaFen
         public static bool IsLong(object vVal) {
             try {
                 string sVal = vVal.ToString().Replace("€", "");
-                long n = CLong(vVal);
+                long n = Convert.ToInt64(sVal);
                 return true;
             } catch {
                 return false;
@@ -834,7 +834,9 @@ namespace ZallaFen
                 case "UINT16":
                 case "UINT64":
                 case "INT32": 
+                case "INT64":
                 case "SINGLE":
+                case "DOUBLE":
                     return true;
                 default:
                     return false;
@@ -875,6 +877,8 @@ namespace ZallaFen
                     return enuSDTypeCodes.TypeInt16;
                 case "INT32":
                     return enuSDTypeCodes.TypeInt32;
+                case "INT64":
+                    return enuSDTypeCodes.TypeInt64;
                 case "UINT64":
                     return enuSDTypeCodes.TypeUInt64;
                 case "SINGLE":

@@ -1170,7 +1170,7 @@ namespace ZallaFen
                 cnt++;
                 if (frmProgress != null)
                 {
-                    frmProgress.StepAndStatus("Zeile " + (cnt + 1).ToString() + " von " + num_rows.ToString());
+                    frmProgress.StepAndStatus("Zeile " + cnt.ToString() + " von " + num_rows.ToString());
                 }
             }
             if (frmProgress != null) { frmProgress.CloseAndDispose(); };

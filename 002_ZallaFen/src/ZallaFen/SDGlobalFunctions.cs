@@ -899,7 +899,7 @@ namespace ZallaFen
                         case "System.UInt32":
                         case "System.Int64":
                         case "System.UInt64":
-                            if (DataHandler.CInt(obj1) == DataHandler.CInt(obj2))
+                            if (DataHandler.CDecimal(obj1) == DataHandler.CDecimal(obj2))
                             {
                                 result = true;
                             }

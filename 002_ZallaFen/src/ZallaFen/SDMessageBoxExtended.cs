@@ -142,7 +142,7 @@ namespace ZallaFen
         // Basic
         public static void Show(string message)
         {
-            Show(message, GlobalSettings.WinFormsDefaultFontName);
+            Show(message, GlobalSettings.WinFormsDefaultFont);
         }
         public static void Show(string message, Font font)
         {
@@ -283,19 +283,20 @@ namespace ZallaFen
             _msgBox = new SDMessageBoxExtended(GlobalSettings.WinFormsDefaultFontName);
             _msgBox._lblMessage.Text = message;
             _msgBox.Text = title;
-            // Height starts at zero so the form does not appear at full size before the animation
-            // sets its start size.
-            _msgBox.Height = 0;
 
             SetOwner(null);
 
             InitButtons(buttons);
+            SetButtonFocus(MessageBoxDefaultButton.Button1);
             InitIcon(icon);
 
 
             _timer = new Timer();
 
             Size size = MessageSize(message, _msgBox.Size, _msgBox.ClientSize);
+            // Height goes to zero only after the size is measured, so the form does not appear at
+            // full size before the animation sets its start size.
+            _msgBox.Height = 0;
             switch (style)
             {
                 // Width is final at once and height grows from 0 on each tick. A 1 ms interval is
@@ -339,16 +340,17 @@ namespace ZallaFen
             _msgBox = new SDMessageBoxExtended(font);
             _msgBox._lblMessage.Text = message;
             _msgBox.Text = title;
-            _msgBox.Height = 0;
 
             SetOwner(null);
 
             InitButtons(buttons);
+            SetButtonFocus(MessageBoxDefaultButton.Button1);
             InitIcon(icon);
 
             _timer = new Timer();
 
             Size size = MessageSize(message, _msgBox.Size, _msgBox.ClientSize);
+            _msgBox.Height = 0;
             switch (style)
             {
                 case AnimateStyle.SlideDown:
@@ -490,7 +492,7 @@ namespace ZallaFen
                     {
                         if (_msgBox._flpButtons.Controls.Count == 2)
                         {
-                            _msgBox.ActiveControl = _msgBox._flpButtons.Controls[1];
+                            _msgBox.ActiveControl = _msgBox._flpButtons.Controls[0];
                         }
                         else
                         {

@@ -262,7 +262,7 @@ namespace ZallaFen {
 				if (iRight > iLeft) {
 					// Any exception here, such as a missing delimiter, makes the method return the
 					// input unchanged.
-					sRemoved = (org.Substring(0, iLeft-1) + org.Substring(iRight+1));
+					sRemoved = (org.Substring(0, iLeft) + org.Substring(iRight + delimiterRight.Length));
 				}
 				return sRemoved;
 			} catch { 
