@@ -109,7 +109,13 @@ namespace Tests
             {
                 string sSeen = null, sDefault = null;
                 // Answered only once the box has its full height, with room for text and buttons.
-                using (Ui ui = new Ui(f => f.ClientSize.Height >= 100 && (sDefault = f.ActiveControl.Text) != null && Ui.Click("Nein", s => sSeen = s)(f)))
+                using (Ui ui = new Ui(f =>
+                {
+                    if (f.ClientSize.Height < 100)
+                        return false;
+                    sDefault = f.ActiveControl.Text;
+                    return Ui.Click("Nein", s => sSeen = s)(f);
+                }))
                 {
                     Assert.Equal(DialogResult.No, SDMessageBoxExtended.Show("Löschen ?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, style));
                 }
