@@ -104,6 +104,26 @@ namespace Tests
         }
 
         [Fact]
+        public void AOneBitImageComesBackWithItsPixelsInPlace()
+        {
+            using (Workspace ws = new Workspace())
+            {
+                // Black (0) pixels at 0 to 3 and 9, white elsewhere, in every row.
+                Bitmap bmp = new Bitmap(16, 4, PixelFormat.Format1bppIndexed);
+                BitmapData bd = bmp.LockBits(new Rectangle(0, 0, 16, 4), ImageLockMode.WriteOnly, bmp.PixelFormat);
+                for (int y = 0; y < 4; y++)
+                    System.Runtime.InteropServices.Marshal.Copy(new byte[] { 0x0F, 0xBF }, 0, bd.Scan0 + y * bd.Stride, 2);
+                bmp.UnlockBits(bd);
+                PDFHelper.GenerateFile(ws["bits.pdf"], new List<Image> { bmp }, ExHandler.enuExHandling.ExThrow);
+                Bitmap back = (Bitmap)PDFHelper.ExtractImages(ws["bits.pdf"], ExHandler.enuExHandling.ExThrow).Single();
+                Func<Bitmap, int, string> row = (b, y) => string.Concat(Enumerable.Range(0, 16).Select(x => b.GetPixel(x, y).GetBrightness() < 0.5 ? "#" : "."));
+                Assert.Equal("####.....#......", row(bmp, 0));
+                Assert.Equal(row(bmp, 0), row(back, 0));
+                Assert.Equal(row(bmp, 3), row(back, 3));
+            }
+        }
+
+        [Fact]
         public void ExtractImagesReadsJpegImages()
         {
             using (Workspace ws = new Workspace())
@@ -145,6 +165,9 @@ namespace Tests
                 File.WriteAllText(ws["bad.pdf"], "kein PDF");
                 Assert.Throws<Exception>(() => PDFHelper.GetEmbeddedFiles(ws["bad.pdf"], ExHandler.enuExHandling.ExThrow));
                 Assert.False(PDFHelper.AddEmbeddedFiles(ws["bad.pdf"], new List<string>(), ExHandler.enuExHandling.ExIgnore));
+                // A file that cannot be read is left as it was.
+                Assert.False(PDFHelper.RemoveEmbeddedFiles(ws["bad.pdf"], ExHandler.enuExHandling.ExIgnore));
+                Assert.Equal("kein PDF", File.ReadAllText(ws["bad.pdf"]));
                 string sSeen = null;
                 using (Ui ui = new Ui(Ui.Click("OK", s => sSeen = s)))
                 {

@@ -266,9 +266,6 @@ namespace SDPdfHelper
             // an existing file.
             string sTempFileName = Routines.AddSlashToPath(Path.GetDirectoryName(sFileName)) + Guid.NewGuid().ToString() + ".pdf";
             File.Copy(sFileName, sTempFileName);
-            // The original is deleted before the new file is written; if a later step fails, only
-            // the temp copy remains.
-            File.Delete(sFileName);
 
             PdfSharp.Pdf.PdfDocument input = PdfSharp.Pdf.IO.PdfReader.Open(sTempFileName, PdfDocumentOpenMode.Import);
             PdfSharp.Pdf.PdfDocument output = new PdfSharp.Pdf.PdfDocument();
@@ -285,6 +282,9 @@ namespace SDPdfHelper
             }
 
             AddInfo(output);
+            // The original is deleted only once the new document is built, so a file that cannot
+            // be opened or copied stays as it was.
+            File.Delete(sFileName);
             output.Save(sFileName);
             output.Close();
             input.Close();
@@ -600,8 +600,21 @@ namespace SDPdfHelper
          }
          // The whole buffer is reversed, turning rows, pixels and byte order around. The 180
          // degree rotation below puts the rows and pixels back, so in a 24-bit picture RGB becomes
-         // BGR, the order GDI+ expects.
+         // BGR, the order GDI+ expects. With one bit a pixel, eight pixels share a byte, so the
+         // bits of each byte are reversed as well.
          bytes = bytes.Reverse().ToArray();
+         if (bitsPerComponent == 1)
+         {
+            for (int i = 0; i < bytes.Length; i++)
+            {
+               int iBits = 0;
+               for (int iBit = 0; iBit < 8; iBit++)
+               {
+                  iBits = (iBits << 1) | ((bytes[i] >> iBit) & 1);
+               }
+               bytes[i] = (byte)iBits;
+            }
+         }
 
          Bitmap imageBitmap = new Bitmap(width, height, pixelFormat);
          BitmapData bitmapData = imageBitmap.LockBits(new Rectangle(0, 0, imageBitmap.Width, imageBitmap.Height), ImageLockMode.WriteOnly, imageBitmap.PixelFormat);
