@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -41,6 +42,30 @@ namespace Tests
             Assert.True(t.Join(20000));
             Assert.Equal("Titel|Schritt 2", sShown);
             Assert.Null(WaitForm.GetWaitForm());
+        }
+
+        [Fact]
+        public void WithoutADisplayTheWaitFormIsLeftOutAndThePdfWorkIsDone()
+        {
+            using (Workspace ws = new Workspace())
+            {
+                Pdfs.Make(ws["a.pdf"], 1);
+                Pdfs.Make(ws["b.pdf"], 2);
+                new Bitmap(40, 30).Save(ws["bild.png"], System.Drawing.Imaging.ImageFormat.Png);
+                ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" Pdf1={1} Pdf2={2} Merged={3} Image={4} ImagePdf={5}",
+                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PdfHelperExample.exe"), ws["a.pdf"], ws["b.pdf"], ws["ab.pdf"], ws["bild.png"], ws["bild.pdf"]))
+                { UseShellExecute = false, RedirectStandardOutput = true };
+                psi.EnvironmentVariables.Remove("DISPLAY");
+                using (Process p = Process.Start(psi))
+                {
+                    bool bEnded = p.WaitForExit(30000);
+                    if (!bEnded)
+                        p.Kill();
+                    Assert.True(bEnded);
+                    Assert.Contains("Bild gelesen: 40 x 30", p.StandardOutput.ReadToEnd());
+                }
+                Assert.Equal(3, Pdfs.Pages(ws["ab.pdf"]));
+            }
         }
 
         private static DataTable Rows(int iCount)
@@ -146,6 +171,7 @@ namespace Tests
             Assert.Equal("'2024-03-31'", DataHandler.CSqlVal(new DateTime(2024, 3, 31), DataTypes.enuSDTypeCodes.TypeDate, DataHandler.SupportedDatabases.MySQL));
             Assert.Equal("#03/31/2024#", DataHandler.CSqlVal(new DateTime(2024, 3, 31), DataTypes.enuSDTypeCodes.TypeDate, DataHandler.SupportedDatabases.Access));
             Assert.Equal("3.5", DataHandler.CSqlVal("3,5", DataTypes.enuSDTypeCodes.TypeDouble));
+            Assert.Equal(@"'C:\\Daten\\'", DataHandler.CSqlString(@"C:\Daten\", DataHandler.SupportedDatabases.MySQL));
             Assert.Equal("null", DataHandler.CSqlVal("kein Datum", DataTypes.enuSDTypeCodes.TypeDateTime));
             Assert.Equal("t.`Feld`", DataHandler.EscapeSqlField("t.Feld", DataHandler.SupportedDatabases.MySQL));
             Assert.Equal("[Feld]", DataHandler.EscapeSqlField("Feld", DataHandler.SupportedDatabases.MSSQL));
@@ -180,6 +206,7 @@ namespace Tests
             Assert.Equal(0, Routines.CalcRebat(0, 10, 5));
             Assert.Equal(100, Routines.CalcBasePrice(90, 10), 6);
             Assert.Equal(100, Routines.CalcBasePrice(Routines.CalcNetPrice(100, 10, 5), 10, 5), 6);
+            Assert.Equal(30, Routines.CalcPiecePrice(2, Routines.CalcLinePrice(2, 30, 10, 5, 100), 10, 5, 100), 6);
             Assert.Equal(10, Routines.CalcDiscountSupplement(200, 10, 50), 6);
             Assert.Equal(220, Routines.CalcPrice(200, 10), 6);
             Assert.Equal(2.35, Routines.RoundCommercial(2.345, 2), 6);
@@ -211,9 +238,9 @@ namespace Tests
         [Fact]
         public void RoutinesPrepareMailsAndConvertRtf()
         {
-            string sHtml = "<html><head><title></title></head>\r\n<body><img src=\"file:///C:/Bilder/Logo%20neu.png\" /><img src=\"file:///C:/Bilder/Logo%20neu.png\" /></body></html>";
+            string sHtml = "<html><head><meta content=\"text/html; charset=utf-8\" http-equiv=\"Content-Type\" /><title></title></head>\r\n<body><img src=\"file:///C:/Bilder/Logo%20neu.png\" /><img src=\"file:///C:/Bilder/Logo%20neu.png\" /></body></html>";
             string sMail = Routines.PrepareHTMLForEmail(sHtml);
-            Assert.Contains("<title>ZenlaVik Mail</title>", sMail);
+            Assert.Contains("<head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" /><title>ZenlaVik Mail</title></head>", sMail);
             Assert.Equal(2, sMail.Split(new[] { "src=\"cid:image1.png\"" }, StringSplitOptions.None).Length - 1);
             Assert.Equal(new List<string> { "image1.png" }, Routines.GetInlineAttachments(sMail));
             ParamString psAttachment = new ParamString("ContentId=image1.png|Path=C:\\Bilder\\Logo neu.png");
@@ -257,6 +284,8 @@ namespace Tests
             Assert.Equal(new[] { "a", "b", "c" }, StringUtilities.ListFromCSV(StringUtilities.ToCSV(new[] { "a", "b", "c" }, false)));
             Assert.Equal(2, StringUtilities.CountChars("a;b;c", ';'));
             Assert.Equal("ab", StringUtilities.RemovePartString("a<!--x-->b", "<!--", "-->"));
+            Assert.Equal("aaaa bbbb " + Environment.NewLine + "cccc dddd " + Environment.NewLine + "eeee", StringUtilities.WordWrap("aaaa bbbb cccc dddd eeee", 10));
+            Assert.Equal("A-b", StringUtilities.CaseInsenstiveReplace("A.b", '.', '-'));
         }
 
         [Fact]
@@ -277,6 +306,9 @@ namespace Tests
             Assert.Equal(new[] { 2.5, 10.0 }, SDTableHelper.Select(dt, "Kunde = 'B'", "Betrag").Rows.Cast<DataRow>().Select(r => (double)r["Betrag"]));
             DataTable grouped = SDTableHelper.GroupBy(dt, new[] { "Betrag" }, new[] { "Sum" }, new[] { typeof(double) }, new[] { "Kunde" });
             Assert.Equal(12.5, grouped.Select("Kunde = 'B'")[0]["Betrag"]);
+            DataTable dtOhneKunde = dt.Copy();
+            dtOhneKunde.Rows.Add(null, 4.0);
+            Assert.Equal(4.0, SDTableHelper.GroupBy(dtOhneKunde, new[] { "Betrag" }, new[] { "Sum" }, new[] { typeof(double) }, new[] { "Kunde" }).Select("Kunde IS NULL")[0]["Betrag"]);
             DataTable kunden = new DataTable("Kunden");
             kunden.Columns.Add("Kunde", typeof(string));
             kunden.Columns.Add("Ort", typeof(string));
@@ -298,6 +330,7 @@ namespace Tests
             Assert.True(DateTimeUtilities.IsHoliday(new DateTime(2024, 5, 9)));
             Assert.False(DateTimeUtilities.IsHoliday(new DateTime(2024, 5, 9, 8, 0, 0)));
             Assert.Equal(new DateTime(2024, 3, 29), DateTimeUtilities.PreviousWorkDay(new DateTime(2024, 4, 1, 9, 30, 0)));
+            Assert.Equal(new DateTime(2021, 12, 30), DateTimeUtilities.PreviousWorkDay(new DateTime(2022, 1, 3)));
             Assert.Equal(new DateTime(2019, 12, 30), DateTimeUtilities.FirstDayOfWeek(2020, 1));
             Assert.Equal(7, DateTimeUtilities.FirstDayOfWeek(new DateTime(2024, 3, 31)));
             Assert.Equal(new DateTime(2024, 2, 29), DateTimeUtilities.LastDayOfMonth(new DateTime(2024, 2, 10)));

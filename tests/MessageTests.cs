@@ -47,6 +47,7 @@ namespace Tests
                 Localizer.Active = null;
             }
             Assert.Equal("Titel|Text|Ja|Nein", sSeen);
+            Assert.Equal("Nach diesem Jahr", new SDLocalizer().GetLocalizedString(StringId.FilterCriteriaToStringFunctionIsOutlookIntervalBeyondThisYear));
         }
 
         [Fact]
@@ -129,10 +130,12 @@ namespace Tests
                 Assert.Equal(DialogResult.Retry, SDMessageBoxExtended.Show(frmOwner, null, "Fehler", "Titel", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
             }
             string sCaption = null, sFocused = null;
-            using (Ui ui = new Ui(f => { sCaption = f.Text; return Ui.Click("OK")(f); }, f => { sFocused = f.ActiveControl.Text; return Ui.Click("Nein")(f); }))
+            using (Ui ui = new Ui(f => { sCaption = f.Text; return Ui.Click("OK")(f); }, f => { sFocused = f.ActiveControl.Text; return Ui.Click("Nein")(f); }, f => { f.Close(); return true; }))
             {
                 SDMessageBoxExtended.Show("Hallo");
                 SDMessageBoxExtended.Show("Wirklich?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                // Closed without a button, the box has no answer, not the one before.
+                Assert.Equal(DialogResult.None, SDMessageBoxExtended.Show("Noch einmal?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2));
             }
             Assert.Equal("", sCaption);
             Assert.Equal("Nein", sFocused);

@@ -517,6 +517,9 @@ namespace ZallaFen
         public static string CSqlString(Object vVal, SupportedDatabases database) {
             try {
                 string sVal = CString(vVal).Replace("'", "''");
+                if (database == SupportedDatabases.MySQL) {
+                    sVal = sVal.Replace(@"\", @"\\");
+                }
                 return string.Format("'{0}'", sVal);
             } catch { return "''"; }
         }

@@ -467,7 +467,7 @@ namespace ZallaFen
                 Quantity = 1;
             }
             // Reverses CalcLinePrice: the position price is divided by the quantity and then by
-            // each percentage factor. A price unit above 1 divides further.
+            // each percentage factor, and multiplied by the price unit it was divided by.
             float fMinus1 = DataHandler.NegateValue(PlusMinusPercent);
             float fMinus2 = DataHandler.NegateValue(PlusMinusPercent2);
             decimal PosPrice = DataHandler.CDecimal(NetPrice) / DataHandler.CDecimal(Quantity);
@@ -482,7 +482,7 @@ namespace ZallaFen
             else
             {
                 return DataHandler.CDouble(PosPrice / fPosNeg1 /
-                    fPosNeg2 / PriceUnit);
+                    fPosNeg2 * PriceUnit);
             }
         }
 
@@ -1229,7 +1229,7 @@ namespace ZallaFen
                 if (iPos1 >= 0)
                 {
                     //<meta content... = weiter suchen nach />
-                    int iPos2 = sRueck.IndexOf("/", iPos1) + 2;
+                    int iPos2 = sRueck.IndexOf("/>", iPos1) + 2;
 
                     //<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
                     sRueck = StringUtilities.ReplaceAt(sRueck, iPos1, iPos2 - iPos1, "<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />");

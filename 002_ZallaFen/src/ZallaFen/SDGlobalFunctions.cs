@@ -394,8 +394,10 @@ namespace ZallaFen
         public static DateTime PreviousWorkDay(DateTime date)
         {
             DateTime result = new DateTime(date.Year, date.Month, date.Day);
-            // Built once for date.Year and reused on every pass of the loop.
+            // Built once for date.Year and the year before, which the loop reaches early in
+            // January, and reused on every pass of the loop.
             System.Collections.Generic.List<DateTime> lstHolidays = GetHolidays(date.Year);
+            lstHolidays.AddRange(GetHolidays(date.Year - 1));
             do
             {
                 result = result.AddDays(-1);
@@ -741,7 +743,7 @@ namespace ZallaFen
                     result = "Früher in diesem Monat";
                     break;
                 case DevExpress.XtraEditors.Controls.StringId.FilterCriteriaToStringFunctionIsOutlookIntervalBeyondThisYear:
-                    result = "Vor diesem Jahr";
+                    result = "Nach diesem Jahr";
                     break;
                 case DevExpress.XtraEditors.Controls.StringId.CalcButtonBackspace:
                     result = "Entf";

@@ -111,6 +111,9 @@ namespace ZallaFen
 
         private void InitMsgBox()
         {
+            // Each box starts without an answer, so closing it without a button does not return
+            // the answer of an earlier box.
+            _buttonResult = DialogResult.None;
             InitializeComponent();
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.StartPosition = FormStartPosition.CenterScreen;

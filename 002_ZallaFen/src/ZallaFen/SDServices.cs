@@ -146,9 +146,10 @@ namespace ZallaFen
             System.Management.ManagementPath p = new System.Management.ManagementPath(path);
             System.Management.ManagementObject ManagementObj = new System.Management.ManagementObject(p);
             string startMode = ManagementObj["StartMode"].ToString();
+            // WMI reads the automatic mode back as "Auto", while ChangeStartMode takes "Automatic".
             switch (startMode)
             {
-                case "Automatic":
+                case "Auto":
                     return ServiceStartMode.Automatic;
                 case "Manual":
                     return ServiceStartMode.Manual;
@@ -182,8 +183,12 @@ namespace ZallaFen
 
             args[0] = sMode;
 
-            // The WMI return code is ignored, so a rejected change does not throw.
-            ManagementObj.InvokeMethod("ChangeStartMode", args);
+            // A rejected change, for example for missing rights, comes back as a non-zero code.
+            uint iResult = Convert.ToUInt32(ManagementObj.InvokeMethod("ChangeStartMode", args));
+            if (iResult != 0)
+            {
+                throw new System.Exception("ChangeStartMode " + sMode + ": " + iResult.ToString());
+            }
         }
 
     }

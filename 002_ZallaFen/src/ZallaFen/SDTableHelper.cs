@@ -106,8 +106,9 @@ namespace ZallaFen
             foreach (DataRow sortedRow in sortedTable.Rows)
             {
                 List<string> strWhere = new List<string>();
+                // A null group value matches its rows only through IS NULL.
                 for (int i = 0; i < group_by_columns.Length; i++)
-                    strWhere.Add(String.Format("[{0}] = '{1}'",group_by_columns[i],sortedRow[group_by_columns[i]].ToString().Replace("'","''")));
+                    strWhere.Add(sortedRow.IsNull(group_by_columns[i]) ? String.Format("[{0}] IS NULL", group_by_columns[i]) : String.Format("[{0}] = '{1}'",group_by_columns[i],sortedRow[group_by_columns[i]].ToString().Replace("'","''")));
 
                 // With two group columns this gives "[Level] = '2' AND [Nsip] = 'A'".
                 string filterPredicate = String.Join(" AND ", strWhere.ToArray());

@@ -20,9 +20,8 @@ namespace ZallaFen {
 		/// <param name="replacement"></param>
 		/// <returns></returns>
 		public static string CaseInsenstiveReplace (string val, char charToReplace, char replacement) {
-			// The char is used as a regex pattern, so metacharacters such as '.' or '*' match more
-			// than the literal char.
-			Regex r = new Regex (charToReplace.ToString (), RegexOptions.IgnoreCase | RegexOptions.Multiline);
+			// The char is escaped, so metacharacters such as '.' or '*' match only the literal char.
+			Regex r = new Regex (Regex.Escape (charToReplace.ToString ()), RegexOptions.IgnoreCase | RegexOptions.Multiline);
 			return r.Replace (val, replacement.ToString ());
 		}
 
@@ -560,7 +559,8 @@ namespace ZallaFen {
 					// stays on line one.
 					if (n != 0 && currentLineLength > charCount) {
 						wrappedText.Append (breakText);
-						currentLineLength = 0;
+						// The new line starts with this word.
+						currentLineLength = words [n].Length + 1;
 					}
 
 					wrappedText.Append (words [n] + ' ');

@@ -169,8 +169,8 @@ namespace ZallaFen
 
         /// <summary>
         /// Body of the wait thread. Skins must be registered before the form is created.
-        /// Application.Run blocks until the form closes, and any exception ends the thread
-        /// silently.
+        /// Application.Run blocks until the form closes. Any exception ends the thread and leaves
+        /// no window behind, so GetWaitForm returns null.
         /// </summary>
         private static void ShowForm()
         {
@@ -190,6 +190,7 @@ namespace ZallaFen
             }
             catch (Exception)
             {
+                ms_frmWait = null;
             }
             
         }
@@ -197,7 +198,7 @@ namespace ZallaFen
         /// <summary>
         /// Returns without doing anything if a window already exists. Otherwise it blocks the
         /// caller until the handle exists, so the setters called next find a live instance. If
-        /// ShowForm fails before the handle is created, this loop never ends.
+        /// ShowForm fails before the handle is created, the wait ends with the wait thread.
         /// </summary>
         private static void ShowFormInThread()
         {
@@ -211,7 +212,7 @@ namespace ZallaFen
                 ms_oThread.Start();
                 // ms_frmWait is assigned before the handle exists, so checking for null alone
                 // would return too early.
-                while (ms_frmWait == null || !ms_frmWait.IsHandleCreated)
+                while ((ms_frmWait == null || !ms_frmWait.IsHandleCreated) && ms_oThread.IsAlive)
                     Thread.Sleep(TIMER_INTERVAL);
             }
             catch
