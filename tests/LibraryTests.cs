@@ -175,6 +175,10 @@ namespace Tests
             Assert.Equal("null", DataHandler.CSqlVal("kein Datum", DataTypes.enuSDTypeCodes.TypeDateTime));
             Assert.Equal("t.`Feld`", DataHandler.EscapeSqlField("t.Feld", DataHandler.SupportedDatabases.MySQL));
             Assert.Equal("[Feld]", DataHandler.EscapeSqlField("Feld", DataHandler.SupportedDatabases.MSSQL));
+            Assert.Equal("CASE WHEN f IS NULL THEN g ELSE f END", DataHandler.IsNullCondition("f", "g", DataHandler.SupportedDatabases.PostgreSQL));
+            Assert.Equal("NVL(f, '')", DataHandler.IsNullCondition("f", DataHandler.SupportedDatabases.Oracle));
+            Assert.Equal("CAST(f AS TEXT) ~ '(^[0-9]+$)'", DataHandler.IsNumericCondition("f", DataHandler.SupportedDatabases.PostgreSQL));
+            Assert.Equal(new[] { true, false }, new[] { DataHandler.IsDateTime("31.03.2024 12:30:00"), DataHandler.IsDateTime("31.03.2024") });
         }
 
         [Fact]
@@ -207,7 +211,7 @@ namespace Tests
             Assert.Equal(100, Routines.CalcBasePrice(90, 10), 6);
             Assert.Equal(100, Routines.CalcBasePrice(Routines.CalcNetPrice(100, 10, 5), 10, 5), 6);
             Assert.Equal(30, Routines.CalcPiecePrice(2, Routines.CalcLinePrice(2, 30, 10, 5, 100), 10, 5, 100), 6);
-            Assert.Equal(10, Routines.CalcDiscountSupplement(200, 10, 50), 6);
+            Assert.Equal(130, Routines.CalcDiscountSupplement(200, 10, 50), 6);
             Assert.Equal(220, Routines.CalcPrice(200, 10), 6);
             Assert.Equal(2.35, Routines.RoundCommercial(2.345, 2), 6);
         }
@@ -226,12 +230,22 @@ namespace Tests
             Assert.Equal("", Routines.ValueFromArgs(args, "File"));
             Assert.Equal(new[] { "a", "b;c", "'d'", "", "e" }, Routines.ParseCSV("a;\"b;c\";'d';;e;"));
             Assert.Throws<Exception>(() => Routines.ParseCSV("\"a\"b;c"));
+            using (Ui ui = new Ui(Ui.Click("Cancel")))
+            {
+                Assert.Equal("", Routines.FileSaveDialog("PDF (*.pdf)|*.pdf", "bericht.pdf"));
+            }
             using (Workspace ws = new Workspace())
             {
                 File.WriteAllText(ws["a.txt"], "1");
                 Assert.Equal(ws["a_1.txt"], Routines.GetUniqueFilePath(ws["a.txt"]));
                 Assert.True(Routines.FileDelete(ws["a.txt"]));
                 Assert.False(File.Exists(ws["a.txt"]));
+                DataTable dt = new DataTable();
+                dt.Columns.Add("A");
+                dt.Columns.Add("B");
+                dt.Rows.Add("x;y", "z");
+                Routines.ExportToCSV(ws["a.csv"], dt);
+                Assert.Equal(new[] { "x;y", "z" }, Routines.ParseCSV(File.ReadAllLines(ws["a.csv"])[1]));
             }
         }
 
@@ -278,7 +292,10 @@ namespace Tests
             Assert.Equal("cba", StringUtilities.Reverse("abc"));
             Assert.Equal("Hallo", StringUtilities.UppercaseFirst("hallo"));
             Assert.Equal("12", StringUtilities.RemoveNonNumeric("a1b2"));
-            Assert.Equal("Welt", StringUtilities.Base64StringDecode(StringUtilities.Base64StringEncode("Welt")));
+            Assert.Equal("Grüße", StringUtilities.Base64StringDecode(StringUtilities.Base64StringEncode("Grüße")));
+            Assert.Equal("Preis x$1", StringUtilities.CaseInsenstiveReplace("Preis (netto) $5", "(NETTO) $5", "x$1"));
+            Assert.Equal("ab-c.d", StringUtilities.ReplaceFirst("ab.c.d", '.', '-'));
+            Assert.Equal("\"\"", StringUtilities.AddDoubleQuotes(""));
             Assert.True(StringUtilities.VerifyMD5String("abc", StringUtilities.MD5String("abc")));
             Assert.Equal("fett", StringUtilities.StripTags("<b>fett</b>"));
             Assert.Equal(new[] { "a", "b", "c" }, StringUtilities.ListFromCSV(StringUtilities.ToCSV(new[] { "a", "b", "c" }, false)));

@@ -109,10 +109,11 @@ namespace Tests
             foreach (SDMessageBoxExtended.AnimateStyle style in Enum.GetValues(typeof(SDMessageBoxExtended.AnimateStyle)))
             {
                 string sSeen = null, sDefault = null;
-                // Answered only once the box has its full height, with room for text and buttons.
+                // Answered only once the box has its full height, with room for text and buttons,
+                // and its animation has ended.
                 using (Ui ui = new Ui(f =>
                 {
-                    if (f.ClientSize.Height < 100)
+                    if (f.ClientSize.Height < 100 || Ui.Get<Timer>(typeof(SDMessageBoxExtended), "_timer").Enabled)
                         return false;
                     sDefault = f.ActiveControl.Text;
                     return Ui.Click("Nein", s => sSeen = s)(f);

@@ -149,7 +149,8 @@ namespace Tests
 
         public static T Get<T>(object o, string sName)
         {
-            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+            Type t = o as Type ?? o.GetType();
+            return (T)t.GetField(sName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).GetValue(o is Type ? null : o);
         }
 
         public static object Call(object o, string sMethod, params object[] args)

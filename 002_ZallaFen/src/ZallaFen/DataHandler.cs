@@ -47,10 +47,10 @@ namespace ZallaFen
                         }
                         break;
                     case SupportedDatabases.Oracle:
-                        IsNullCondition = "ISNULL(" + TableField + ", '')";
+                        IsNullCondition = "NVL(" + TableField + ", '')";
                         break;
                     case SupportedDatabases.PostgreSQL:
-                        IsNullCondition = "CASE " + TableField + " WHEN " + TableField + " IS NULL THEN '' ELSE " + TableField + " END";
+                        IsNullCondition = "CASE WHEN " + TableField + " IS NULL THEN '' ELSE " + TableField + " END";
                         break;
                 }
             }
@@ -80,10 +80,10 @@ namespace ZallaFen
                         }
                         break;
                     case SupportedDatabases.Oracle:
-                        IsNullCondition = "ISNULL(" + TableField + ", " + TableField2 + ")";
+                        IsNullCondition = "NVL(" + TableField + ", " + TableField2 + ")";
                         break;
                     case SupportedDatabases.PostgreSQL:
-                        IsNullCondition = "CASE " + TableField + " WHEN " + TableField + " IS NULL THEN " + TableField2 + " ELSE " + TableField + " END";
+                        IsNullCondition = "CASE WHEN " + TableField + " IS NULL THEN " + TableField2 + " ELSE " + TableField + " END";
                         break;
                 }
             } catch { }
@@ -101,8 +101,10 @@ namespace ZallaFen
                         str = "IsNumeric(" + TableField + ")";
                         break;
                     case SupportedDatabases.MySQL:
-                    case SupportedDatabases.PostgreSQL:
                         str = TableField + " REGEXP('(^[0-9]+$)')";
+                        break;
+                    case SupportedDatabases.PostgreSQL:
+                        str = "CAST(" + TableField + " AS TEXT) ~ '(^[0-9]+$)'";
                         break;
                 }
             } catch {}
@@ -758,7 +760,8 @@ namespace ZallaFen
             bool b = false;
             try {
                 if (IsDate(vVal)) {
-                    if (vVal.ToString().IndexOf(mcDateNull) != -1) { 
+                    // A date-time whose time is midnight has no time part.
+                    if (Convert.ToDateTime(vVal).ToString().IndexOf(mcDateNull) == -1) { 
                         b = true;
 
                     }

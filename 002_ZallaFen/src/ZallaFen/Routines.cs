@@ -631,15 +631,16 @@ namespace ZallaFen
         /// <returns>Berechneten Wert in Abhängigkeit des Preises</returns>
         public static double CalcDiscountSupplement(double netPrice, float PlusMinusPercent, float PlusMinusPercent2)
         {
-            // The second percentage applies to the first amount, not to the price. For 200 with 10
-            // and 50 the first step gives 20 and the result is 10, not 120.
+            // The second percentage applies to the price with the first amount, as the rebates do
+            // in CalcRebat. For 200 with 10 and 50 the first step gives 20 and the result is
+            // 20 + 110 = 130.
             double sRueck = DataHandler.CDouble((DataHandler.CDecimal(netPrice) * DataHandler.CDecimal(PlusMinusPercent)) / 100);
             // With a zero second percentage the single amount from the first one is returned.
             if (PlusMinusPercent2 == 0)
             {
                 return sRueck;
             }
-            return DataHandler.CDouble((DataHandler.CDecimal(sRueck) * DataHandler.CDecimal(PlusMinusPercent2)) / 100);
+            return DataHandler.CDouble(DataHandler.CDecimal(sRueck) + (DataHandler.CDecimal(netPrice + sRueck) * DataHandler.CDecimal(PlusMinusPercent2)) / 100);
         }
 
         /// <summary>
@@ -1160,8 +1161,10 @@ namespace ZallaFen
                         else
                         {
                             // Line breaks are flattened to spaces and values are cut at 1024
-                            // characters so each row stays on one line.
-                            output.Append(StringUtilities.Truncate(oRow[i].ToString().Replace(Environment.NewLine, " "), 1024));
+                            // characters so each row stays on one line. A value holding the
+                            // separator is quoted, its quotes doubled, so it stays one field.
+                            string sValue = StringUtilities.Truncate(oRow[i].ToString().Replace(Environment.NewLine, " "), 1024);
+                            output.Append(sValue.Contains(seperator) ? "\"" + sValue.Replace("\"", "\"\"") + "\"" : sValue);
                         }
                     }
                     if (i < num_cols - 1) output.Append(seperator);
@@ -1500,8 +1503,7 @@ namespace ZallaFen
                     Filter = FilterBed.ToString()
                 })
                 {
-                    // A cancelled dialog leaves FileName as it was, so the result is empty for the
-                    // open dialog and the suggested name for the save dialog.
+                    // A cancelled dialog leaves FileName as it was, so the result is empty.
                     m_DLL.ShowDialog();
                     result = m_DLL.FileName.ToString();
                 }
@@ -1536,8 +1538,8 @@ namespace ZallaFen
                     Filter = FilterBed.ToString()
                 })
                 {
-                    saveFileDialog.ShowDialog();
-                    result = saveFileDialog.FileName.ToString();
+                    // A cancelled dialog gives an empty name, not the suggested one.
+                    result = saveFileDialog.ShowDialog() == DialogResult.OK ? saveFileDialog.FileName.ToString() : "";
                 }
                 return result;
             }

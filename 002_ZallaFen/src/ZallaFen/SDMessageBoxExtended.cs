@@ -420,7 +420,7 @@ namespace ZallaFen
                     break;
                 case AnimateStyle.ZoomIn:
                     // Width and height shrink on their own, so a side already at its target stays
-                    // put while the other keeps shrinking.
+                    // put while the other keeps shrinking. Once both are there, the timer ends.
                     if (_msgBox.Width > t.FormSize.Width)
                     {
                         _msgBox.Width -= 17;
@@ -430,6 +430,11 @@ namespace ZallaFen
                     {
                         _msgBox.Height -= 17;
                         _msgBox.Invalidate();
+                    }
+                    if (_msgBox.Width <= t.FormSize.Width && _msgBox.Height <= t.FormSize.Height)
+                    {
+                        _timer.Stop();
+                        _timer.Dispose();
                     }
                     break;
             }

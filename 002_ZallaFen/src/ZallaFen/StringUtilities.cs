@@ -33,10 +33,10 @@ namespace ZallaFen {
 		/// <param name="replacement"></param>
 		/// <returns></returns>
 		public static string CaseInsenstiveReplace (string val, string stringToReplace, string replacement) {
-			// stringToReplace is a regex pattern, not literal text; characters like '(' or '.'
-			// change what matches, and '$1' style groups in the replacement are expanded.
-			Regex r = new Regex (stringToReplace, RegexOptions.IgnoreCase | RegexOptions.Multiline);
-			return r.Replace (val, replacement);
+			// Both texts are taken literally: characters like '(' or '.' match only themselves, and
+			// a '$' in the replacement is no group reference.
+			Regex r = new Regex (Regex.Escape (stringToReplace), RegexOptions.IgnoreCase | RegexOptions.Multiline);
+			return r.Replace (val, replacement.Replace ("$", "$$"));
 		}
 
 		/// <summary>
@@ -53,8 +53,8 @@ namespace ZallaFen {
 			return r.Replace (val, replacement, 1);
 		}
 		public static string ReplaceFirst (string val, char charToReplace, char replacement) {
-			// The char becomes a regex pattern, so a metacharacter char is not matched literally.
-			Regex r = new Regex (charToReplace.ToString (), RegexOptions.Multiline);
+			// The char is escaped, so a metacharacter char is matched literally.
+			Regex r = new Regex (Regex.Escape (charToReplace.ToString ()), RegexOptions.Multiline);
 			return r.Replace (val, replacement.ToString (), 1);
 		}
 
@@ -380,12 +380,12 @@ namespace ZallaFen {
 		public static string AddDoubleQuotes(string sText) {
 			string sRes = sText;
 
-			// Throws on an empty string, since Substring(0,1) needs at least one char.
-			if (sRes.Substring(0,1) != @"""") {
+			// An empty string, or a lone quote, becomes a pair of quotes.
+			if (sRes.Length == 0 || sRes.Substring(0,1) != @"""") {
 				sRes = @"""" + sRes;
 			}
 
-			if (sRes.Substring(sRes.Length-1,1) != @"""") {
+			if (sRes.Length == 1 || sRes.Substring(sRes.Length-1,1) != @"""") {
 				sRes = sRes + @"""";
 			}
 
@@ -787,7 +787,7 @@ namespace ZallaFen {
 		/// <returns></returns>
 		public static string Base64StringEncode (string val) {
 			// Get the bytes 
-			byte[] b = System.Text.Encoding.ASCII.GetBytes (val);
+			byte[] b = System.Text.Encoding.UTF8.GetBytes (val);
 
 			// Encode them
 			string encoded = System.Convert.ToBase64String (b);
@@ -809,10 +809,9 @@ namespace ZallaFen {
 			// Decode it first bytes up
 			byte[] b = System.Convert.FromBase64String (val);
 
-			// Turn it back into ascii
-			string decoded = System.Text.Encoding.ASCII.GetString (b);
+			// Turn it back into text; UTF-8 reads ASCII alike and keeps any other char.
+			string decoded = System.Text.Encoding.UTF8.GetString (b);
 
-			// ASCII encoding turns any non-ASCII char into '?' both when encoding and decoding.
 			return decoded;
 		}
 		#endregion
