@@ -213,7 +213,7 @@ namespace SDPdfEmbedder
                                 // A chosen file whose name matches an existing attachment or
                                 // another chosen file makes Dictionary.Add throw, and the catch
                                 // below reports it.
-                                dicData.Add(Routines.FileName(OFD.FileNames[ii], true), new FileStream(OFD.FileNames[ii], FileMode.Open));
+                                dicData.Add(Routines.FileName(OFD.FileNames[ii], true), new MemoryStream(File.ReadAllBytes(OFD.FileNames[ii])));
                             }
 
                             if (PDFHelper.AddEmbeddedFiles(Settings.PdfFilePath, dicData, enuExHandling.ExThrow))

@@ -219,7 +219,7 @@ namespace ZallaFen
             ExHandler oExHndl = new ExHandler();
             try {
                 CheckValue(val, enuSDTypeCodes.TypeString, 1, null, OnEx, fieldname);
-                if (!System.Text.RegularExpressions.Regex.IsMatch(Convert.ToString(val), @"([\w-]+\.)*?[\w-]+@[\w-]+\.([\w-]+\.)*?[\w]+$")) {
+                if (!System.Text.RegularExpressions.Regex.IsMatch(Convert.ToString(val), @"^([\w-]+\.)*?[\w-]+@[\w-]+\.([\w-]+\.)*?[\w]+$")) {
                     string errMsg = "Falsches Email-Format";
                     if (!string.IsNullOrEmpty(fieldname)) { errMsg += " in Feld " + fieldname; }
                     throw new Exception(errMsg);
@@ -747,7 +747,7 @@ namespace ZallaFen
 
         public static bool IsMeasureDays(string Measure) {
             if (string.IsNullOrEmpty(Measure)) { return false; }
-            string[] sAff = { "tag", "tg", "tg.", "d", "d.", "day", "stdn." };
+            string[] sAff = { "tag", "tg", "tg.", "d", "d.", "day" };
             for (int i = 0; i < sAff.Length; i++) {
                 if (string.Compare(Measure.ToLower(), sAff[i], false) == 0) {
                     return true;
@@ -986,7 +986,7 @@ namespace ZallaFen
                 case enuSDTypeCodes.TypeEncryptedString:
                     return 36;
                 case enuSDTypeCodes.TypeUInt64:
-                    return 12;
+                    return 8;
                 default:
                     return 0;
             }
@@ -998,6 +998,8 @@ namespace ZallaFen
                     return enuSDTypeCodes.TypeBoolean;
                 case 7:
                     return enuSDTypeCodes.TypeInt16;
+                case 8:
+                    return enuSDTypeCodes.TypeUInt64;
                 case 9:
                     return enuSDTypeCodes.TypeInt32;
                 case 10:

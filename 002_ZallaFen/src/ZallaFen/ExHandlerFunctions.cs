@@ -58,11 +58,12 @@ namespace ZallaFen
 					sPath=Routines.FileSaveDialog("Textdatei (*.txt)|*.txt");
 				if (!string.IsNullOrEmpty(sPath))
 				{
-					StreamWriter sw=new StreamWriter(sPath,true,System.Text.Encoding.Default);
-					sw.AutoFlush=true;
-					sw.Write(ExMessage(ex,true));
-					sw.WriteLine("-------------------------------------");
-					sw.Dispose();
+					using (StreamWriter sw=new StreamWriter(sPath,true,System.Text.Encoding.Default))
+					{
+						sw.AutoFlush=true;
+						sw.Write(ExMessage(ex,true));
+						sw.WriteLine("-------------------------------------");
+					}
 				}
 			}
 			catch {}

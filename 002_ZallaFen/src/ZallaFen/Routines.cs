@@ -998,13 +998,15 @@ namespace ZallaFen
             {
                 string fileExt = FileExtension(path);
                 // The extension and its dot are cut off so the time stamp goes in front of them:
-                // name_yyyy_MM_dd_HHmmss.ext, with the time digits run together.
-                path = path.Substring(0, path.Length - (fileExt.Length + 1));
+                // name_yyyy_MM_dd_HHmmss.ext, with the time digits run together. A name without
+                // extension gets neither.
+                string sDotExt = fileExt == "" ? "" : "." + fileExt;
+                path = path.Substring(0, path.Length - sDotExt.Length);
 
                 // hinter Dateinamen kommt ein _ + Year_Month_Day_Hour_Minute_Second
                 DateTime dtNow = DateTime.Now;
                 path = path + "_" + dtNow.Year.ToString() + "_" + dtNow.Month.ToString("00") + "_" + dtNow.Day.ToString("00") + "_" +
-                    dtNow.Hour.ToString("00") + dtNow.Minute.ToString("00") + dtNow.Second.ToString("00") + "." + fileExt;
+                    dtNow.Hour.ToString("00") + dtNow.Minute.ToString("00") + dtNow.Second.ToString("00") + sDotExt;
 
                 return path;
             }
@@ -1555,9 +1557,11 @@ namespace ZallaFen
         /// </summary>
         public static void ExecuteSQL(string SQLText, System.Data.IDbConnection ConnectionTemp)
         {
-            System.Data.IDbCommand Test = ConnectionTemp.CreateCommand();
-            Test.CommandText = SQLText;
-            Test.ExecuteNonQuery();
+            using (System.Data.IDbCommand Test = ConnectionTemp.CreateCommand())
+            {
+                Test.CommandText = SQLText;
+                Test.ExecuteNonQuery();
+            }
         }
 
         /// <summary>

@@ -216,6 +216,7 @@ namespace ZallaFen
             if (lookandfeel != null) _msgBox.LookAndFeel.SetSkinStyle(lookandfeel.ActiveSkinName);
             _msgBox._lblMessage.Text = message;
             _msgBox.Text = title;
+            _msgBox.TopMost = topmost;
 
             SetOwner(owner);
 
@@ -727,7 +728,9 @@ namespace ZallaFen
             // that is 1344 x 936.
             Size maxsize = new Size(Convert.ToInt32(System.Windows.Forms.SystemInformation.WorkingArea.Width * GetCorrectedWorkingAreaFactor(MAX_WIDTH_FACTOR)),
                                                             Convert.ToInt32(System.Windows.Forms.SystemInformation.WorkingArea.Height * GetCorrectedWorkingAreaFactor(MAX_HEIGHT_FACTOR)));
-            SizeF messageSize = g.MeasureString(message, new Font(_font.Name, _fontSize));
+            // The label's own font is the one built from _font.Name at _fontSize.
+            SizeF messageSize = g.MeasureString(message, _msgBox._lblMessage.Font);
+            g.Dispose();
             // Under 150 characters the form only widens to fit the text. Its height changes only
             // if the text is taller than 45 px and still shorter than the default height.
             if (message.Length < 150)

@@ -13,7 +13,7 @@ namespace ZallaFen
 
         public static void StartService(string serviceName, int timeoutMilliseconds)
         {
-            ServiceController service = new ServiceController(serviceName);
+            using (ServiceController service = new ServiceController(serviceName))
             try
             {
                 TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
@@ -31,7 +31,7 @@ namespace ZallaFen
 
         public static void StartService(string serviceName, string[] startArgs, int timeoutMilliseconds)
         {
-            ServiceController service = new ServiceController(serviceName);
+            using (ServiceController service = new ServiceController(serviceName))
             try
             {
                 TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
@@ -47,7 +47,7 @@ namespace ZallaFen
 
         public static void StopService(string serviceName, int timeoutMilliseconds)
         {
-            ServiceController service = new ServiceController(serviceName);
+            using (ServiceController service = new ServiceController(serviceName))
             try
             {
                 TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
@@ -69,7 +69,7 @@ namespace ZallaFen
 
         public static void RestartService(string serviceName, int timeoutMilliseconds)
         {
-            ServiceController service = new ServiceController(serviceName);
+            using (ServiceController service = new ServiceController(serviceName))
             try
             {
                 // TickCount is read once before and once after the stop so the start wait gets
@@ -146,6 +146,7 @@ namespace ZallaFen
             System.Management.ManagementPath p = new System.Management.ManagementPath(path);
             System.Management.ManagementObject ManagementObj = new System.Management.ManagementObject(p);
             string startMode = ManagementObj["StartMode"].ToString();
+            ManagementObj.Dispose();
             // WMI reads the automatic mode back as "Auto", while ChangeStartMode takes "Automatic".
             switch (startMode)
             {
@@ -185,6 +186,7 @@ namespace ZallaFen
 
             // A rejected change, for example for missing rights, comes back as a non-zero code.
             uint iResult = Convert.ToUInt32(ManagementObj.InvokeMethod("ChangeStartMode", args));
+            ManagementObj.Dispose();
             if (iResult != 0)
             {
                 throw new System.Exception("ChangeStartMode " + sMode + ": " + iResult.ToString());

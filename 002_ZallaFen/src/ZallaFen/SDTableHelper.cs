@@ -563,7 +563,7 @@ namespace ZallaFen
                 for (int i = 0; i < dateColumns.Count; i++)
                 {
                     // The temporary column prefix must not collide with an existing column, or Add
-                    // throws and the catch hands back a part-converted table.
+                    // throws.
                     cNew = new DataColumn("tmp_" + dateColumns[i].ColumnName, System.Type.GetType("System.DateTime"));
                     result.Columns.Add(cNew);
                 }
@@ -603,9 +603,10 @@ namespace ZallaFen
             }
             catch
             {
-                // On failure the progress form is disposed and the table is returned in whatever
-                // state it reached.
+                // On failure the progress form is disposed and the error goes to the caller, not a
+                // part-converted table.
                 if (frmProgress != null) frmProgress.Dispose();
+                throw;
             }
 
                 

@@ -409,9 +409,7 @@ namespace ZallaFen {
 		/// <returns></returns>
 		public static string RemoveNewLines (string input, bool addSpace) {
 			string rep = addSpace ? " " : string.Empty;
-			// The '|' inside the brackets is a literal char, so pipes are also replaced along with
-			// CR and LF.
-			Regex r = new Regex (@"[\r|\n]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+			Regex r = new Regex (@"[\r\n]", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 			return r.Replace (input, rep);
 		}
 
@@ -740,12 +738,11 @@ namespace ZallaFen {
 		/// <param name="filePath"></param>
 		public static void Serialize (string val, string filePath) {
 			try {
-				// The stream is closed only on success; an exception from Serialize leaves it open
-				// until finalized.
-				Stream s = new FileStream (filePath, FileMode.Create, FileAccess.Write);
-				System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter ();
-				formatter.Serialize (s, val);
-				s.Close ();
+				// The stream is closed on success and on an exception from Serialize.
+				using (Stream s = new FileStream (filePath, FileMode.Create, FileAccess.Write)) {
+					System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter ();
+					formatter.Serialize (s, val);
+				}
 			}
 			catch (Exception ex) {
 				// Rethrowing with "throw ex" resets the stack trace to this line.
@@ -890,8 +887,8 @@ namespace ZallaFen {
 			str = Regex.Replace (str, @"<[^>]*>", string.Empty);
 			// Removes lines left empty after tag removal.
 			str = Regex.Replace (str, @"^\s*$\n", string.Empty, RegexOptions.Multiline);
-			// Removes "&nbsp" without its semicolon, so a ';' is left behind in the text.
-			return str.Replace ("&nbsp", "");
+			// Removes "&nbsp;" with its semicolon, and "&nbsp" written without one.
+			return str.Replace ("&nbsp;", "").Replace ("&nbsp", "");
 		}
 		#endregion
 
@@ -903,7 +900,7 @@ namespace ZallaFen {
 		/// <param name="val"></param>
 		/// <returns></returns>
 		public static string NewLineToBreak (string val) {
-			Regex r = new Regex (@"[\n|\r]+");
+			Regex r = new Regex (@"[\n\r]+");
 			return r.Replace (val, "<br/>");
 		}
 		#endregion

@@ -121,9 +121,9 @@ namespace ZallaFen
             this.lblStatusText.Font = FontHelper.GetFontFromFont(this.lblStatusText.Font, GlobalSettings.WinFormsDefaultFontName);
             AssignLookAndFeel(this, ms_LookAndFeel);
 
-            // Font.Height is the line height in pixels, while mStatusFontHeight is a point size,
-            // so the two rarely match and a new font is usually built on each tick.
-            if (this.lblStatusText.Font.Height != mStatusFontHeight)
+            // Font.Size is in points, as mStatusFontHeight is, so a new font is built only when the
+            // size was changed.
+            if (this.lblStatusText.Font.Size != mStatusFontHeight)
             {
                 Font font = this.GetFont(mStatusFontHeight);
                 // *** assign the font to the label and 
@@ -380,8 +380,8 @@ namespace ZallaFen
 
         /// <summary>
         /// The action runs on a thread-pool thread with msSql as its argument. The continuation
-        /// closes the form on the UI context whether the action succeeds or throws, so an exception
-        /// from the action is not seen here.
+        /// closes the form on the UI context whether the action succeeds or throws; the dialog
+        /// result tells the two apart: OK, or Abort for an exception.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -390,7 +390,7 @@ namespace ZallaFen
             if (mAction != null)
             {
                 Task.Factory.StartNew(() => mAction.Invoke(msSql))
-                    .ContinueWith(_ => this.Close(),
+                    .ContinueWith(t => { this.DialogResult = t.IsFaulted ? DialogResult.Abort : DialogResult.OK; this.Close(); },
                         TaskScheduler.FromCurrentSynchronizationContext());       
             }
 
