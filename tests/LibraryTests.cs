@@ -295,6 +295,7 @@ namespace Tests
             Assert.Equal("Grüße", StringUtilities.Base64StringDecode(StringUtilities.Base64StringEncode("Grüße")));
             Assert.Equal("Preis x$1", StringUtilities.CaseInsenstiveReplace("Preis (netto) $5", "(NETTO) $5", "x$1"));
             Assert.Equal("ab-c.d", StringUtilities.ReplaceFirst("ab.c.d", '.', '-'));
+            Assert.Equal("ab-c.d", StringUtilities.ReplaceFirst("ab.c.d", ".", "-"));
             Assert.Equal("\"\"", StringUtilities.AddDoubleQuotes(""));
             Assert.True(StringUtilities.VerifyMD5String("abc", StringUtilities.MD5String("abc")));
             Assert.Equal("fett", StringUtilities.StripTags("<b>fett</b>"));

@@ -47,10 +47,10 @@ namespace ZallaFen {
 		/// <param name="replacement"></param>
 		/// <returns></returns>
 		public static string ReplaceFirst (string val, string stringToReplace, string replacement) {
-			// Only the first match is replaced because of the count of 1 passed to Replace; the
-			// pattern is still a case-sensitive regex.
-			Regex r = new Regex (stringToReplace, RegexOptions.Multiline);
-			return r.Replace (val, replacement, 1);
+			// Only the first match is replaced because of the count of 1 passed to Replace. Both
+			// texts are taken literally and case-sensitive, as in ReplaceLast.
+			Regex r = new Regex (Regex.Escape (stringToReplace), RegexOptions.Multiline);
+			return r.Replace (val, replacement.Replace ("$", "$$"), 1);
 		}
 		public static string ReplaceFirst (string val, char charToReplace, char replacement) {
 			// The char is escaped, so a metacharacter char is matched literally.
