@@ -56,13 +56,13 @@ namespace Tests
                     Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PdfHelperExample.exe"), ws["a.pdf"], ws["b.pdf"], ws["ab.pdf"], ws["bild.png"], ws["bild.pdf"]))
                 { UseShellExecute = false, RedirectStandardOutput = true };
                 psi.EnvironmentVariables.Remove("DISPLAY");
-                using (Process p = Process.Start(psi))
+                using (Process prcExample = Process.Start(psi))
                 {
-                    bool bEnded = p.WaitForExit(30000);
+                    bool bEnded = prcExample.WaitForExit(30000);
                     if (!bEnded)
-                        p.Kill();
+                        prcExample.Kill();
                     Assert.True(bEnded);
-                    Assert.Contains("Bild gelesen: 40 x 30", p.StandardOutput.ReadToEnd());
+                    Assert.Contains("Bild gelesen: 40 x 30", prcExample.StandardOutput.ReadToEnd());
                 }
                 Assert.Equal(3, Pdfs.Pages(ws["ab.pdf"]));
             }

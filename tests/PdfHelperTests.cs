@@ -115,11 +115,11 @@ namespace Tests
                     System.Runtime.InteropServices.Marshal.Copy(new byte[] { 0x0F, 0xBF }, 0, bd.Scan0 + y * bd.Stride, 2);
                 bmp.UnlockBits(bd);
                 PDFHelper.GenerateFile(ws["bits.pdf"], new List<Image> { bmp }, ExHandler.enuExHandling.ExThrow);
-                Bitmap back = (Bitmap)PDFHelper.ExtractImages(ws["bits.pdf"], ExHandler.enuExHandling.ExThrow).Single();
-                Func<Bitmap, int, string> row = (b, y) => string.Concat(Enumerable.Range(0, 16).Select(x => b.GetPixel(x, y).GetBrightness() < 0.5 ? "#" : "."));
-                Assert.Equal("####.....#......", row(bmp, 0));
-                Assert.Equal(row(bmp, 0), row(back, 0));
-                Assert.Equal(row(bmp, 3), row(back, 3));
+                Bitmap bmpBack = (Bitmap)PDFHelper.ExtractImages(ws["bits.pdf"], ExHandler.enuExHandling.ExThrow).Single();
+                Func<Bitmap, int, string> fnRow = (b, y) => string.Concat(Enumerable.Range(0, 16).Select(x => b.GetPixel(x, y).GetBrightness() < 0.5 ? "#" : "."));
+                Assert.Equal("####.....#......", fnRow(bmp, 0));
+                Assert.Equal(fnRow(bmp, 0), fnRow(bmpBack, 0));
+                Assert.Equal(fnRow(bmp, 3), fnRow(bmpBack, 3));
             }
         }
 
