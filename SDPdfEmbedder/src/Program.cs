@@ -156,10 +156,10 @@ namespace SDPdfEmbedder
             {
                 for (int i = 0; i < args.Length; i++)
                 {
-                    int x = args[i].IndexOf('=');
-                    if (x > 0)
+                    int iPos = args[i].IndexOf('=');
+                    if (iPos > 0)
                     {
-                        string strParam = args[i].Substring(0, x);
+                        string strParam = args[i].Substring(0, iPos);
                         // Only names of four or more characters are checked, so Substring(0, 4)
                         // cannot throw; "File" itself is the PDF path, while "File1", "FileX" and
                         // the like name files to attach.
@@ -169,7 +169,7 @@ namespace SDPdfEmbedder
                             {
                                 if (strParam.Substring(0, 4) == "File")
                                 {
-                                    lstFiles.Add(args[i].Substring(x + 1));
+                                    lstFiles.Add(args[i].Substring(iPos + 1));
                                 }
                             }
                         }

@@ -126,7 +126,7 @@ namespace SDPdfHelper
          }
          catch (Exception ex)
          {
-            // With Exception handling, HandleException rethrows only the message, so the caller's
+            // With ExThrow, HandleException rethrows only the message, so the caller's
             // catch reports it and the false return below is reached only when no exception comes
             // back.
             AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExThrow, GetCaption(), true);
@@ -418,9 +418,9 @@ namespace SDPdfHelper
                         ef = dict.Elements.GetDictionary("/EF");
                         if (ef != null)
                         {
-                           foreach (var keys in ef.Elements)
+                           foreach (var kvp in ef.Elements)
                            {
-                              fileItem = keys.Value.Get();
+                              fileItem = kvp.Value.Get();
                               if (fileItem.IsDictionary())
                               {
                                  // The name comes from /F; a file spec without /F, or with a
@@ -467,17 +467,17 @@ namespace SDPdfHelper
       // Encode and decode image http://www.codeproject.com/Articles/33189/Import-Images-to-a-PDF-Document
       private static Bitmap GetImage(PdfDictionary image)
       {
-         System.Drawing.Bitmap sResult = null;
+         System.Drawing.Bitmap bmpResult = null;
          try
          {
             string filter = GetFilter(image);
             switch (filter)
             {
                case "/FlateDecode":
-                  sResult = GetPngImage(image);
+                  bmpResult = GetPngImage(image);
                   break;
                case "/DCTDecode":
-                  sResult = GetJpgImage(image);
+                  bmpResult = GetJpgImage(image);
                   break;
                case "/CCITTFaxDecode":
                case "/JBIG2Decode":
@@ -485,16 +485,16 @@ namespace SDPdfHelper
                // An array of filters comes back as its ToString text from GetValue, so only this
                // exact spelling matches.
                case "[ /FlateDecode /DCTDecode ]":
-                  sResult = GetZippedImage(image);
+                  bmpResult = GetZippedImage(image);
                   break;
             }
          }
          catch (Exception ex)
          {
-            // DisplayOnly shows the error without throwing, so the caller gets null and goes on.
+            // ExShow shows the error without throwing, so the caller gets null and goes on.
             AssemblyInfoHelper.HandleException(ex, ExHandler.enuExHandling.ExShow, GetCaption(), true);
          }
-         return sResult;
+         return bmpResult;
       }
 
       private static string GetFilter(PdfDictionary image)

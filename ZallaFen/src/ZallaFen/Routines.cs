@@ -578,8 +578,8 @@ namespace ZallaFen
                 return NetPrice;
             }
             double NetPrice2 = GrossPrice + NetPrice;
-            double sRueck = DataHandler.CDouble((DataHandler.CDecimal(NetPrice2) * DataHandler.CDecimal(fMinus2) / 100));
-            return NetPrice + sRueck;
+            double dRueck = DataHandler.CDouble((DataHandler.CDecimal(NetPrice2) * DataHandler.CDecimal(fMinus2) / 100));
+            return NetPrice + dRueck;
         }
 
         /// <summary>
@@ -597,7 +597,7 @@ namespace ZallaFen
         /// <returns>Berechneten Wert in Abhängigkeit des Preises</returns>
         public static double CalcBasePrice(double grossPrice, float rebat, float rebat2)
         {
-            double sRueck;
+            double dRueck;
             // A zero price returns 0 without dividing.
             if (grossPrice == 0)
             {
@@ -608,12 +608,12 @@ namespace ZallaFen
             // Reverses one percentage step: with a rebate of 10 (fMinus1 = -10) a price of 90 gives
             // 100 * 90 / 90 = 100. A second step, when present, is applied to that result in the
             // same way.
-            sRueck = DataHandler.CDouble((100 * DataHandler.CDecimal(grossPrice) / (100 + DataHandler.CDecimal(fMinus1))));
+            dRueck = DataHandler.CDouble((100 * DataHandler.CDecimal(grossPrice) / (100 + DataHandler.CDecimal(fMinus1))));
             if (fMinus2 == 0)
             {
-                return sRueck;
+                return dRueck;
             }
-            return DataHandler.CDouble((100 * DataHandler.CDecimal(sRueck) / (100 + DataHandler.CDecimal(fMinus2))));
+            return DataHandler.CDouble((100 * DataHandler.CDecimal(dRueck) / (100 + DataHandler.CDecimal(fMinus2))));
         }
 
         /// <summary>
@@ -634,13 +634,13 @@ namespace ZallaFen
             // The second percentage applies to the price with the first amount, as the rebates do
             // in CalcRebat. For 200 with 10 and 50 the first step gives 20 and the result is
             // 20 + 110 = 130.
-            double sRueck = DataHandler.CDouble((DataHandler.CDecimal(netPrice) * DataHandler.CDecimal(PlusMinusPercent)) / 100);
+            double dRueck = DataHandler.CDouble((DataHandler.CDecimal(netPrice) * DataHandler.CDecimal(PlusMinusPercent)) / 100);
             // With a zero second percentage the single amount from the first one is returned.
             if (PlusMinusPercent2 == 0)
             {
-                return sRueck;
+                return dRueck;
             }
-            return DataHandler.CDouble(DataHandler.CDecimal(sRueck) + (DataHandler.CDecimal(netPrice + sRueck) * DataHandler.CDecimal(PlusMinusPercent2)) / 100);
+            return DataHandler.CDouble(DataHandler.CDecimal(dRueck) + (DataHandler.CDecimal(netPrice + dRueck) * DataHandler.CDecimal(PlusMinusPercent2)) / 100);
         }
 
         /// <summary>
@@ -739,8 +739,8 @@ namespace ZallaFen
                 // Always rounds up to the next step, 1, 0.5 or 0.05. The 0.001 subtracted first
                 // keeps exact multiples unchanged: 1.23 becomes 1.25 and 1.25 stays 1.25; with one
                 // decimal 3.2 becomes 3.5.
-                double floatVal = Convert.ToDouble(Math.Floor((val - 0.001) / scalingFactor));
-                diffVal = scalingFactor * (1 + floatVal);
+                double floorVal = Convert.ToDouble(Math.Floor((val - 0.001) / scalingFactor));
+                diffVal = scalingFactor * (1 + floorVal);
             }
             catch
             {
@@ -911,10 +911,10 @@ namespace ZallaFen
             try
             {
                 string sExtension = FileExtension(fileName).ToLower();
-                string[] sPos = { "exe", "vbs", "bat" };
-                for (int i = 0; i < sPos.Length; i++)
+                string[] saExecutables = { "exe", "vbs", "bat" };
+                for (int i = 0; i < saExecutables.Length; i++)
                 {
-                    if (sExtension == sPos[i])
+                    if (sExtension == saExecutables[i])
                     {
                         return true;
                     }
@@ -1293,17 +1293,17 @@ namespace ZallaFen
             List<string> lstRueck = new List<string>();
             try
             {
-                string sPos1 = HtmlInput;
-                while (sPos1.IndexOf("src=\"cid:") > 0)
+                string sWorkCopy = HtmlInput;
+                while (sWorkCopy.IndexOf("src=\"cid:") > 0)
                 {
-                    int iPos2 = sPos1.IndexOf("src=\"cid:");
-                    int iPos3 = sPos1.IndexOf("\"", iPos2 + 9);
-                    string ContentId = sPos1.Substring(iPos2 + 9, iPos3 - (iPos2 + 9));
+                    int iPos2 = sWorkCopy.IndexOf("src=\"cid:");
+                    int iPos3 = sWorkCopy.IndexOf("\"", iPos2 + 9);
+                    string ContentId = sWorkCopy.Substring(iPos2 + 9, iPos3 - (iPos2 + 9));
                     lstRueck.Add(ContentId);
 
                     // Each found reference is overwritten in the working copy so the loop moves
                     // on; a content id used twice is listed once. A match at index 0 is not found.
-                    sPos1 = sPos1.Replace("src=\"cid:" + ContentId, "abgeholt");
+                    sWorkCopy = sWorkCopy.Replace("src=\"cid:" + ContentId, "abgeholt");
                 }
             }
             catch
@@ -1499,15 +1499,15 @@ namespace ZallaFen
             try
             {
                 string result;
-                using (OpenFileDialog m_DLL = new OpenFileDialog
+                using (OpenFileDialog openFileDialog = new OpenFileDialog
                 {
                     FileName = "",
                     Filter = FilterBed.ToString()
                 })
                 {
                     // A cancelled dialog leaves FileName as it was, so the result is empty.
-                    m_DLL.ShowDialog();
-                    result = m_DLL.FileName.ToString();
+                    openFileDialog.ShowDialog();
+                    result = openFileDialog.FileName.ToString();
                 }
                 return result;
             }
@@ -1557,10 +1557,10 @@ namespace ZallaFen
         /// </summary>
         public static void ExecuteSQL(string SQLText, System.Data.IDbConnection ConnectionTemp)
         {
-            using (System.Data.IDbCommand Test = ConnectionTemp.CreateCommand())
+            using (System.Data.IDbCommand oCommand = ConnectionTemp.CreateCommand())
             {
-                Test.CommandText = SQLText;
-                Test.ExecuteNonQuery();
+                oCommand.CommandText = SQLText;
+                oCommand.ExecuteNonQuery();
             }
         }
 

@@ -41,8 +41,8 @@ namespace ZallaFen
             int days = (int)ts.TotalDays;
             days = days + 1;
             int min = ts.Hours * 60 + ts.Minutes;
-            float sresult = DataHandler.CFloat(days) + DataHandler.CFloat(min) / 1440;
-            return sresult;
+            float fResult = DataHandler.CFloat(days) + DataHandler.CFloat(min) / 1440;
+            return fResult;
         }
         /// <summary>
         /// The result is 23:59:59.000, so values later within that last second compare greater than
@@ -339,12 +339,13 @@ namespace ZallaFen
         /// <summary>
         /// Gauss's Easter rule for the Gregorian calendar, with the constants 24 and 5 that hold
         /// for the years 1900 to 2099. Example for 2024: Year % 19 = 10, % 4 = 0, % 7 = 1,
-        /// IRemAMWal = 214 % 30 = 4, IWeek = 33 % 7 = 5, IBiss = 22 + 4 + 5 = 31, so 31 March.
+        /// IDaysToFullMoon = 214 % 30 = 4, IDaysToSunday = 33 % 7 = 5, IEasterDay = 22 + 4 + 5 =
+        /// 31, so 31 March.
         /// </summary>
         public static DateTime GetEastern(int Year)
         {
-            int FirstHight, IRemGoldNumber, IRemJWMissE, IRemAMWal;
-            int IWeek, IBiss;
+            int IRemGoldNumber, IRemLeapYear, IRemWeekDay, IDaysToFullMoon;
+            int IDaysToSunday, IEasterDay;
             DateTime dtEastern;
 
             // Returned unchanged when Year lies outside 1 to 9999, because the DateTime
@@ -352,33 +353,33 @@ namespace ZallaFen
             dtEastern = DateTime.MinValue;
             try
             {
-                FirstHight = Year % 19;
-                IRemGoldNumber = Year % 4;
-                IRemJWMissE = Year % 7;
-                IRemAMWal = (19 * FirstHight + 24) % 30;
-                IWeek = (2 * IRemGoldNumber + 4 * IRemJWMissE + 6 * IRemAMWal + 5) % 7;
-                IBiss = 22 + IRemAMWal + IWeek;
+                IRemGoldNumber = Year % 19;
+                IRemLeapYear = Year % 4;
+                IRemWeekDay = Year % 7;
+                IDaysToFullMoon = (19 * IRemGoldNumber + 24) % 30;
+                IDaysToSunday = (2 * IRemLeapYear + 4 * IRemWeekDay + 6 * IDaysToFullMoon + 5) % 7;
+                IEasterDay = 22 + IDaysToFullMoon + IDaysToSunday;
                 // A day number above 31 runs into April, so 32 becomes 1 April.
-                if (IBiss > 31)
+                if (IEasterDay > 31)
                 {
-                    IBiss = IBiss - 31;
-                    // IBiss 26 only arises from IRemAMWal 29 with IWeek 6. Easter then moves back
-                    // a week to 19 April, since 25 April is the latest Easter date.
-                    if (IBiss == 26)
+                    IEasterDay = IEasterDay - 31;
+                    // IEasterDay 26 only arises from IDaysToFullMoon 29 with IDaysToSunday 6. Easter
+                    // then moves back a week to 19 April, since 25 April is the latest Easter date.
+                    if (IEasterDay == 26)
                     {
-                        IBiss = 19;
+                        IEasterDay = 19;
                     }
-                    // Second exception: IRemAMWal 28 with IWeek 6 in a year whose Year % 19 is
-                    // above 10 gives 18 April instead of 25 April.
-                    if (IBiss == 25 & IRemAMWal == 28 & FirstHight > 10)
+                    // Second exception: IDaysToFullMoon 28 with IDaysToSunday 6 in a year whose
+                    // Year % 19 is above 10 gives 18 April instead of 25 April.
+                    if (IEasterDay == 25 & IDaysToFullMoon == 28 & IRemGoldNumber > 10)
                     {
-                        IBiss = 18;
+                        IEasterDay = 18;
                     }
-                    dtEastern = new DateTime(Year, 4, IBiss);
+                    dtEastern = new DateTime(Year, 4, IEasterDay);
                 }
                 else
                 {
-                    dtEastern = new DateTime(Year, 3, IBiss);
+                    dtEastern = new DateTime(Year, 3, IEasterDay);
                 }
             }
             catch

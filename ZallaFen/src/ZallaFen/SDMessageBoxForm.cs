@@ -109,14 +109,14 @@ namespace ZallaFen
 	    }
 	    private void CalcMessageBounds()
 	    {
-	        int x = Spacing;
-            // Despite its name, y is the left edge of the text. With a 32 px icon it is 12 + 32 +
-            // 12 = 56; without an icon it is 12.
-            int y = Message.Icon == null ? Spacing : iconRectangle.Left + iconRectangle.Width + Spacing;
+	        int y = Spacing;
+            // x is the left edge of the text. With a 32 px icon it is 12 + 32 + 12 = 56; without
+            // an icon it is 12.
+            int x = Message.Icon == null ? Spacing : iconRectangle.Left + iconRectangle.Width + Spacing;
 			int w, h;
 	        // Wrap width is the maximum or screen width minus frame, right margin and the text's
 	        // left edge. It never drops below 10 px, so measuring still works on tiny limits.
-	        int availableWidth = (MaximumSize.Width > 0 ? MaximumSize.Width : SystemInformation.WorkingArea.Width) - GetBordersSizes().Width - Spacing - y;
+	        int availableWidth = (MaximumSize.Width > 0 ? MaximumSize.Width : SystemInformation.WorkingArea.Width) - GetBordersSizes().Width - Spacing - x;
 			if (availableWidth < 10)
 	        {
 	            availableWidth = 10;
@@ -130,7 +130,7 @@ namespace ZallaFen
 	        w = (int)Math.Ceiling(sz.Width);
 	        // Height left after the button row and margins. Longer text is clipped to it and ends
 	        // in an ellipsis when drawn.
-	        int availableHeight = (MaximumSize.Height > 0 ? MaximumSize.Height : SystemInformation.WorkingArea.Height) - Spacing - buttons[0].Height - Spacing - x - GetBordersSizes().Height;
+	        int availableHeight = (MaximumSize.Height > 0 ? MaximumSize.Height : SystemInformation.WorkingArea.Height) - Spacing - buttons[0].Height - Spacing - y - GetBordersSizes().Height;
 			if (availableHeight < 10)
 	        {
 	            availableHeight = 10;
@@ -140,8 +140,7 @@ namespace ZallaFen
 	        {
 	            h = availableHeight;
 	        }
-            // Left edge is y and top is x, matching the names above.
-            messageRectangle = new Rectangle(y, x, w, h);
+            messageRectangle = new Rectangle(x, y, w, h);
 	    }
 	    private void CreateButtons()
 	    {

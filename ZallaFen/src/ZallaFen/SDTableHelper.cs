@@ -228,43 +228,43 @@ namespace ZallaFen
 
         public static string SqlInString(DataTable SourceTable, string FieldName)
         {
-            string strFirmen = "";
+            string strInClause = "";
 
-            DataTable dtblCounties = SelectDistinct(SourceTable, FieldName);
+            DataTable dtblDistinct = SelectDistinct(SourceTable, FieldName);
 
-            int ii = dtblCounties.Rows.Count;
+            int ii = dtblDistinct.Rows.Count;
 
             // An empty table gives an empty string and no " IN ()", so callers must check for that
             // before adding it to SQL.
             if (ii > 0)
             {
-                strFirmen = " IN (";
+                strInClause = " IN (";
             }
 
             for (int i = 0; i < ii; i++)
             {
                 if (i > 0)
                 {
-                    strFirmen += ",";
+                    strInClause += ",";
                 }
                 // Each value is formatted by its column's type, so strings and dates are quoted
                 // the way CSqlVal does it.
-                strFirmen += DataHandler.CSqlVal(dtblCounties.Rows[i][FieldName], DataHandler.CSystem2SDType(dtblCounties.Columns[FieldName].DataType));
+                strInClause += DataHandler.CSqlVal(dtblDistinct.Rows[i][FieldName], DataHandler.CSystem2SDType(dtblDistinct.Columns[FieldName].DataType));
 
             }
 
-            if (!string.IsNullOrEmpty(strFirmen))
+            if (!string.IsNullOrEmpty(strInClause))
             {
-                strFirmen += ")";
+                strInClause += ")";
             }
 
-            return strFirmen;
+            return strInClause;
 
         }
 
         public static string SqlInString(List<int> lstIds)
         {
-            string strFirmen = "";
+            string strInClause = "";
 
 
             int ii = lstIds.Count;
@@ -272,7 +272,7 @@ namespace ZallaFen
             // An empty list gives an empty string. A list of 1, 2 and 3 gives " IN (1,2,3)".
             if (ii > 0)
             {
-                strFirmen = " IN (";
+                strInClause = " IN (";
             }
 
             // Duplicates are not removed, unlike the DataTable overload.
@@ -280,24 +280,24 @@ namespace ZallaFen
             {
                 if (i > 0)
                 {
-                    strFirmen += ",";
+                    strInClause += ",";
                 }
-                strFirmen += lstIds[i].ToString();
+                strInClause += lstIds[i].ToString();
 
             }
 
-            if (!string.IsNullOrEmpty(strFirmen))
+            if (!string.IsNullOrEmpty(strInClause))
             {
-                strFirmen += ")";
+                strInClause += ")";
             }
 
-            return strFirmen;
+            return strInClause;
 
         }
 
         public static string SqlInString(List<string> lstIds)
         {
-            string strFirmen = "";
+            string strInClause = "";
 
 
             int ii = lstIds.Count;
@@ -305,25 +305,25 @@ namespace ZallaFen
             // An empty list gives an empty string; each element goes through CSqlVal as a string.
             if (ii > 0)
             {
-                strFirmen = " IN (";
+                strInClause = " IN (";
             }
 
             for (int i = 0; i < ii; i++)
             {
                 if (i > 0)
                 {
-                    strFirmen += ",";
+                    strInClause += ",";
                 }
-                strFirmen += DataHandler.CSqlVal(lstIds[i], DataTypes.enuSDTypeCodes.TypeString);
+                strInClause += DataHandler.CSqlVal(lstIds[i], DataTypes.enuSDTypeCodes.TypeString);
 
             }
 
-            if (!string.IsNullOrEmpty(strFirmen))
+            if (!string.IsNullOrEmpty(strInClause))
             {
-                strFirmen += ")";
+                strInClause += ")";
             }
 
-            return strFirmen;
+            return strInClause;
         }
 
         public static DataTable OrderBy(DataTable SourceTable, string SortClause)
@@ -514,20 +514,20 @@ namespace ZallaFen
         public static double DataTable_SumColumn(DataTable dt, string sColumname, string sFilter)
         {
 
-            double dADouble = 0;
+            double dSum = 0;
             try
             {
                 // The column name goes straight into the expression, so names with spaces or
                 // special characters make Compute throw and the result 0. An empty table also sums
                 // to 0.
-                dADouble = DataHandler.CDouble(dt.Compute("sum(" + sColumname + ")", sFilter));
+                dSum = DataHandler.CDouble(dt.Compute("sum(" + sColumname + ")", sFilter));
 
 
             }
             catch
             {
             }
-            return dADouble;
+            return dSum;
         }
 
         public static DataTable Transform_MySqlTable(DataTable dt)
