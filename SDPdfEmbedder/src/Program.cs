@@ -141,7 +141,7 @@ namespace SDPdfEmbedder
             {
                 // The skinned box may itself fail, so the plain Windows message box serves as
                 // fallback.
-                SDMessageBox.Show(clsSettings.DefaultUserLookAndFeel, ex.Message.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                SDMessageBox.Show(clsSettings.DefaultUserLookAndFeel, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
             }
             catch (Exception)
             {

@@ -62,7 +62,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel, 
-                    ex.Message.ToString(), 
+                    ex.Message, 
                     Application.ProductName, 
                     MessageBoxButtons.OK, 
                     MessageBoxIcon.Error, 
@@ -138,7 +138,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel, 
-                    ex.Message.ToString(),
+                    ex.Message,
                     Application.ProductName,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -171,7 +171,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel, 
-                    ex.Message.ToString(),
+                    ex.Message,
                     Application.ProductName,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -227,7 +227,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel, 
-                    ex.Message.ToString(), 
+                    ex.Message, 
                     Application.ProductName, 
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -277,7 +277,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel, 
-                    ex.Message.ToString(),
+                    ex.Message,
                     Application.ProductName, 
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -300,7 +300,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel, 
-                    ex.Message.ToString(),
+                    ex.Message,
                     Application.ProductName, 
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -355,7 +355,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel,
-                    ex.Message.ToString(),
+                    ex.Message,
                     Application.ProductName, 
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -387,11 +387,9 @@ namespace SDPdfEmbedder
         {
             try
             {
-                string strFilename = string.Empty;
-
                 // The product name keeps this program's extracted files apart from other programs'
                 // temp files.
-                strFilename = Routines.AddSlashToPath(Path.GetTempPath()) + Application.ProductName;
+                string strFilename = Routines.AddSlashToPath(Path.GetTempPath()) + Application.ProductName;
 
                 if (!Directory.Exists(strFilename))
                 {
@@ -426,7 +424,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel,
-                    ex.Message.ToString(), 
+                    ex.Message, 
                     Application.ProductName, 
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -449,7 +447,7 @@ namespace SDPdfEmbedder
             catch (Exception ex)
             {
                 SDMessageBox.Show(mclsSettings.DefaultUserLookAndFeel,
-                    ex.Message.ToString(), 
+                    ex.Message, 
                     Application.ProductName, 
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
@@ -495,7 +493,7 @@ namespace SDPdfEmbedder
             }
             catch (Exception ex)
             {
-                SDMessageBox.Show(ex.Message.ToString(), Application.ProductName);
+                SDMessageBox.Show(ex.Message, Application.ProductName);
             }
         }
         /// <summary>

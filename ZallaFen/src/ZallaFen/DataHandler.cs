@@ -149,7 +149,7 @@ namespace ZallaFen
         public static DateTime CDateOnly(Object vVal) {
             if (IsDate(vVal)) {
                 DateTime dVal = CDate(vVal);
-                return new DateTime(CInt(dVal.Year), CInt(dVal.Month), CInt(dVal.Day), 0, 0, 0);
+                return new DateTime(dVal.Year, dVal.Month, dVal.Day, 0, 0, 0);
             } else {
                 return Convert.ToDateTime(mcDateNull);
             }
@@ -256,8 +256,7 @@ namespace ZallaFen
 
         public static string CPhoneNumber(string phoneNumber) {
             try {
-                var sRet = Regex.Replace(phoneNumber, @"\D", "");
-                return sRet;
+                return Regex.Replace(phoneNumber, @"\D", "");
             } catch { return phoneNumber; }
         }
 
@@ -707,7 +706,7 @@ namespace ZallaFen
 
         public static bool IsBoolean(object vVal) {
             try {
-                return vVal is bool ? true : false;
+                return vVal is bool;
             } catch { return false; }
         }
 
@@ -801,7 +800,7 @@ namespace ZallaFen
         public static bool IsInteger(object vVal) {
             try {
                 string sVal = vVal.ToString().Replace("€", "");
-                int n = Convert.ToInt32(sVal);
+                Convert.ToInt32(sVal);
                 return true;
             } catch {
                 return false;
@@ -811,7 +810,7 @@ namespace ZallaFen
         public static bool IsLong(object vVal) {
             try {
                 string sVal = vVal.ToString().Replace("€", "");
-                long n = Convert.ToInt64(sVal);
+                Convert.ToInt64(sVal);
                 return true;
             } catch {
                 return false;

@@ -96,7 +96,7 @@ namespace ZallaFen
 			{
 				if (string.IsNullOrEmpty(msBaseName))
 				{
-					string name=Assembly.GetExecutingAssembly().FullName.ToString();
+					string name=Assembly.GetExecutingAssembly().FullName;
 					return name.Substring(0,name.IndexOf(","));
 				}
 				else

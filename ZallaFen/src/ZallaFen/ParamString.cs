@@ -93,7 +93,6 @@ namespace ZallaFen
 				{
 					int ed=msParamString.IndexOf(msFieldDelimiter,st+Fieldname.Length);
 					int end=GetEndIndex(ed);
-					string FieldName=msParamString.Substring(st,ed-st);
 					ed++;
 					o=msParamString.Substring(ed,end-ed);
 				}

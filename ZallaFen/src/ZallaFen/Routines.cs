@@ -73,7 +73,7 @@ namespace ZallaFen
 
         public static string AppBaseName()
         {
-            string sFullAssName = Assembly.GetExecutingAssembly().FullName.ToString();
+            string sFullAssName = Assembly.GetExecutingAssembly().FullName;
             // FullName has the form "Name, Version=..., ...", so the text before the first comma
             // is the simple name.
             return sFullAssName.Substring(0, sFullAssName.IndexOf(","));
@@ -96,8 +96,7 @@ namespace ZallaFen
         /// </summary>
         public static string GetExecutingDirectoryByAssemblyLocation()
         {
-            string value = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            return value;
+            return Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
         }
 
         public static string AppUrl
@@ -158,8 +157,7 @@ namespace ZallaFen
             // The multipliers are factors, not percents: purchase 10 with defaultMulti1 2.2 gives
             // 22.00. The list price (3) and the fixed price (7) are returned unrounded, and an
             // unknown formula returns 0.
-            int priceVariant = priceFormula;
-            switch (priceVariant)
+            switch (priceFormula)
             {
                 case 0: // Einkaufspreis + Standardaufschlag 1                    
                     return RoundCommercial(DataHandler.CDouble(purchasePrice) * (defaultMulti1), 2);
@@ -696,7 +694,7 @@ namespace ZallaFen
                 // digits.
                 int iSign = Math.Sign(Value);
                 Value = Math.Abs(Value);
-                double Factor = Math.Pow(10.0, (double)Decimals);
+                double Factor = Math.Pow(10.0, Decimals);
                 Value = Value * Factor;
                 Value = Value + 0.5;
                 double dRueck = iSign * Math.Floor(Value) / Factor;
@@ -739,7 +737,7 @@ namespace ZallaFen
                 // Always rounds up to the next step, 1, 0.5 or 0.05. The 0.001 subtracted first
                 // keeps exact multiples unchanged: 1.23 becomes 1.25 and 1.25 stays 1.25; with one
                 // decimal 3.2 becomes 3.5.
-                double floorVal = Convert.ToDouble(Math.Floor((val - 0.001) / scalingFactor));
+                double floorVal = Math.Floor((val - 0.001) / scalingFactor);
                 diffVal = scalingFactor * (1 + floorVal);
             }
             catch

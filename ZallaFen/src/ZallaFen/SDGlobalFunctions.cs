@@ -50,15 +50,11 @@ namespace ZallaFen
         /// </summary>
         public static DateTime EndOfDay(DateTime date)
         {
-            DateTime dt = DataHandler.CDateOnly(date);
-            DateTime dt2 = dt.AddHours(23);
-            dt = dt2.AddMinutes(59).AddSeconds(59);
-            return dt;
+            return DataHandler.CDateOnly(date).AddHours(23).AddMinutes(59).AddSeconds(59);
         }
         public static DateTime StartOfDay(DateTime date)
         {
-            DateTime dt = DataHandler.CDateOnly(date);
-            return dt;
+            return DataHandler.CDateOnly(date);
         }
         /// <summary>
         /// Hours where the time-of-day range dtStart..dtEnd overlaps the window spanStart..spanEnd.

@@ -755,7 +755,7 @@ namespace ZallaFen
                     // When capped at the maximum width, the text is measured again with word wrap
                     // at that width to get the wrapped height. Note that this measurement uses the
                     // default font, not _font.
-                    height = System.Windows.Forms.TextRenderer.MeasureText(message, (Font)(GlobalSettings.WinFormsDefaultFont), new Size(width, 0), System.Windows.Forms.TextFormatFlags.TextBoxControl | System.Windows.Forms.TextFormatFlags.WordBreak).Height;
+                    height = System.Windows.Forms.TextRenderer.MeasureText(message, GlobalSettings.WinFormsDefaultFont, new Size(width, 0), System.Windows.Forms.TextFormatFlags.TextBoxControl | System.Windows.Forms.TextFormatFlags.WordBreak).Height;
                     height += 120 + (defaultSize.Height - innerSize.Height);
                 }
                 else

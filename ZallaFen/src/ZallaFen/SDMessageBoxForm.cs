@@ -417,7 +417,7 @@ namespace ZallaFen
 	    private AppearanceObject GetPaintAppearance()
 		{
             AppearanceObject paintAppearance = new AppearanceObject(Appearance, DefaultAppearance);
-            paintAppearance.Font = (Font)FontHelper.GetFontFromFont(paintAppearance.Font, GlobalSettings.WinFormsDefaultFontName);
+            paintAppearance.Font = FontHelper.GetFontFromFont(paintAppearance.Font, GlobalSettings.WinFormsDefaultFontName);
             paintAppearance.TextOptions.WordWrap = WordWrap.Wrap;
             paintAppearance.TextOptions.VAlignment = VertAlignment.Top;
             paintAppearance.TextOptions.Trimming = Trimming.EllipsisCharacter;

@@ -101,10 +101,7 @@ namespace ZallaFen
 
         public static ServiceController[] GetServices()
         {
-            ServiceController[] scServices;
-            scServices = ServiceController.GetServices();
-
-            return scServices;
+            return ServiceController.GetServices();
         }
 
         public static ServiceController SearchService(string sServiceStartsWith)

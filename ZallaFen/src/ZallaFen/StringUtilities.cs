@@ -942,7 +942,7 @@ namespace ZallaFen {
 				if (m < 32 || m > 126)
 					return ""; //error char out of range
 				t += m.ToString ();
-				check += (int)(m - 32) * sum;
+				check += (m - 32) * sum;
 				sum += 1;
 			}
             

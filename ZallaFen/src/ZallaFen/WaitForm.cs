@@ -134,11 +134,6 @@ namespace ZallaFen
             this.lblStatusText.Refresh();  // just to ensure timing of repaint                
             this.Text = mFormCaption;
 
-            if (mOwner != IntPtr.Zero)
-            {
-                Form frmOwner = this.Owner;
-            }
-
             this.Refresh();    // just to ensure timing of repaint   
             // Pumps messages so that the repaint happens before the next tick.
             Application.DoEvents(); 
